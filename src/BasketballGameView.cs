@@ -1,0 +1,6 @@
+/// <summary>
+/// View of the Basketball activity
+/// </summary>
+public class BasketballGameView : ActivityView
+{
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Picks the trophy or leaderboard display by mode, dresses the hand, and moves straight to the
+/// countdown.
+/// </summary>
+public class BasketballIntroState : BasketballState
+{
+	//---------------------------------------
+	// State implementation
+	//--------------------------------------
+	public override void OnBegin()
+	{
+		base.OnBegin();
+		
+		// Every mode other than daily is handled as tournament.
+		if(ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.DAILY)
+		{
+			// Load the trophy for this activity
+			GameEnums.eTrophy eTrophyToWin = TrophiesConfig.Instance.GetNextTrophy(ActivityManager.Instance.CurrentActivity);
+			float requiredTrophyAmount = TrophiesConfig.Instance.GetTrophyRequirement(ActivityManager.Instance.CurrentActivity, eTrophyToWin);
+			
+			m_BasketballContext.m_ScoreLeaderboardManager.gameObject.SetActive(false);
+			m_BasketballContext.m_ScoreTrophyManager.gameObject.SetActive(true);
+			m_BasketballContext.m_ScoreTrophyManager.SetScoreToBeat(requiredTrophyAmount);
+			m_BasketballContext.m_ScoreTrophyManager.SetTrophyToWin(eTrophyToWin);
+		}
+		else // Tournament mode
+		{
+			m_BasketballContext.m_ScoreTrophyManager.gameObject.SetActive(false);
+			m_BasketballContext.m_ScoreLeaderboardManager.gameObject.SetActive(true);
+		}
+		
+		m_BasketballContext.m_Hand.gameObject.SetActive(true);
+		m_BasketballContext.m_Hand.HandDressup();
+
+		GenericFunctions.StartTelemetryEvent(ActivityManager.Instance.CurrentActivity);
+		
+		m_IsDone = true;
+	}
+	
+	//---------------------------------------
+	public override void OnEnd()
+	{
+		base.OnEnd();
+
+	}
+	
+	public override string GetNextStateId()
+	{
+		return eBasketballStateId.COUNTDOWN_STATE;
+	}
+}
