@@ -11,7 +11,7 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute {}
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute {}
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) {} }
+	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
 
 	/// <summary>
 	/// Base of every engine object: a name, and a destroyed object compares equal to null.
