@@ -14,7 +14,7 @@ public class BasketballIntroState : BasketballState
 		base.OnBegin();
 		
 		// Every mode other than daily is handled as tournament.
-		if(ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.DAILY)
+		if(ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.WIN_TROPHY)
 		{
 			// Load the trophy for this activity
 			GameEnums.eTrophy eTrophyToWin = TrophiesConfig.Instance.GetNextTrophy(ActivityManager.Instance.CurrentActivity);

@@ -9,7 +9,7 @@ public class JumpIntroState : JumpState
 		base.OnBegin();
 
 		// Normal mode shows the trophy target; other modes show the leaderboard panel instead.
-		if(ActivityManager.Instance.GetCurrentActivityMode() == ActivityManager.eActivityMode.NORMAL)
+		if(ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.WIN_TROPHY)
 		{
 			GameEnums.eTrophy nextTrophy = TrophiesConfig.Instance.GetNextTrophy(ActivityManager.Instance.CurrentActivity);
 			float scoreToBeat = TrophiesConfig.Instance.GetTrophyRequirement(ActivityManager.Instance.CurrentActivity, nextTrophy);

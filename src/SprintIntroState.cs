@@ -22,7 +22,7 @@ public class SprintIntroState : SprintState
         MivilinDressUp.Instance.DressUp(m_SprintContext.m_MivilinHurdleContext.m_MivilinPuppet, ActivityManager.Instance.CurrentCharacter);
 
         // Trophy mode shows the target-time manager; other modes show the leaderboard.
-        if (ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.TIME_TROPHIES)
+        if (ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.WIN_TROPHY)
         {
             GameEnums.eTrophy newTrophyToWin = TrophiesConfig.Instance.GetNextTrophy(ActivityManager.Instance.CurrentActivity);
             float targetTime = TrophiesConfig.Instance.GetTrophyRequirement(ActivityManager.Instance.CurrentActivity, newTrophyToWin);

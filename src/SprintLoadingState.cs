@@ -28,7 +28,7 @@ public class SprintLoadingState : SprintState {
         // Stays empty if the trophy is none of the three, so the 2 s default is used.
         string sprintBoostHideTime = string.Empty;
 
-        if (ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.TIME_TROPHIES)
+        if (ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.WIN_TROPHY)
         {
             switch (newTrophyToWin)
             {

@@ -255,7 +255,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, Object> s_Prefabs = new Dictionary<string, Object>();
 
-		/// <summary>The host's part: makes an object loadable under a path. The object is kept inactive as a template.</summary>
+		/// <summary>The host's part: makes an object loadable under a path, as a template that Instantiate copies.</summary>
 		public static void Register(string path, Object prefab) { s_Prefabs[path] = prefab; }
 		public static Object Load(string path)
 		{
@@ -281,6 +281,13 @@ namespace UnityEngine
 		/// <summary>Destroys every object and resets time, prefabs and the frame count: a fresh start.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in s_Objects.ToArray())
+			{
+				if (go.transform.m_Parent == null)
+				{
+					DestroyNow(go);
+				}
+			}
 			s_Objects.Clear();
 			s_Delayed.Clear();
 			Resources.Clear();
