@@ -130,6 +130,7 @@ public class FlowManager : MonoBehaviour
 	/// </summary>
 	public void TriggerAction(string action, Dictionary<string, object> parameters, Action onCompleted)
 	{
+		Debug.Log("action: " + action);
 		View topView = m_Views.Count > 0 ? m_Views[m_Views.Count - 1] : null;
 		if (topView != null && topView.OnTriggerAction(action, parameters))
 		{

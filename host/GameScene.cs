@@ -1,0 +1,267 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// What every activity's scene holds: the game view with its game flow (loading, character, play, result), the activity
+/// context, the camera, the UI with the trophy and leaderboard displays, and the bare views of the screens the game's
+/// files do not hold. The activity scenes add their own objects to it.
+/// </summary>
+public class GameScene
+{
+	public GameObject m_Root;
+	public ActivityView m_View;
+	public GameFlowContext m_Flow;
+	public GameFlowPlayState m_Play;
+	public ActivityContext m_Activity;
+	public GameObject m_UI;
+
+	/// <summary>
+	/// The last result data handed to the result screen.
+	/// </summary>
+	public static Dictionary<string, object> s_Result;
+
+	/// <summary>
+	/// A bare view for a screen the game's files do not hold; the result screen prints its data.
+	/// </summary>
+	public class BareView : View
+	{
+		public override void OnViewLoaded(Dictionary<string, object> parameters)
+		{
+			base.OnViewLoaded(parameters);
+			if (name == "GAME_RESULT")
+			{
+				s_Result = parameters;
+				List<string> pairs = new List<string>();
+				foreach (KeyValuePair<string, object> pair in parameters)
+				{
+					pairs.Add(pair.Key + "=" + pair.Value);
+				}
+				Debug.Log("score: " + ActivityManager.Instance.CurrentScore);
+				Debug.Log("result: " + string.Join(" ", pairs));
+			}
+		}
+	}
+
+	/// <summary>
+	/// A fresh world with the save at savePath, the camera, the touch dispatcher and the bare views registered.
+	/// </summary>
+	public static void StartWorld(string savePath)
+	{
+		Host.Reset();
+		s_Result = null;
+		s_Prefabs = null;
+		SaveManager.SavePath = savePath;
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		new GameObject("TouchDispatcher").AddComponent<TouchDispatcher>();
+		foreach (string screen in new[] { "GAME_RESULT", "PAUSE", "HOW_TO_PLAY", "LEADERBOARD", "MAIN_MENU", "ACTIVITY_MENU" })
+		{
+			string viewName = screen;
+			FlowManager.Instance.RegisterView(viewName, () => new GameObject(viewName).AddComponent<BareView>().gameObject);
+		}
+		RegisterScorePopups();
+	}
+
+	/// <summary>
+	/// The save file a run uses unless one is given: in the system's temp folder.
+	/// </summary>
+	public static string DefaultSavePath(string job)
+	{
+		return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-" + job + ".save");
+	}
+
+	/// <summary>
+	/// Builds the parts every activity's view holds; the activity's scene then adds its own objects under m_Activity
+	/// and m_UI, and calls Open.
+	/// </summary>
+	public static GameScene Build<TView, TPlay, TContext>(GameEnums.eActivity activity)
+		where TView : ActivityView where TPlay : GameFlowPlayState where TContext : ActivityContext
+	{
+		GameScene scene = new GameScene();
+		scene.m_Root = Host.Make(activity + "_GAME");
+		scene.m_View = scene.m_Root.AddComponent<TView>();
+		GameObject flow = Host.Make("GameFlow", scene.m_Root.transform);
+		scene.m_Flow = flow.AddComponent<GameFlowContext>();
+		AddState<GameFlowLoadingState>(flow, eGameFlowStateId.LOADING_STATE);
+		AddState<GameFlowCharacterState>(flow, eGameFlowStateId.CHARACTER_STATE);
+		scene.m_Play = AddState<TPlay>(flow, eGameFlowStateId.PLAY_STATE);
+		AddState<GameFlowResultState>(flow, eGameFlowStateId.RESULT_STATE);
+		scene.m_Activity = Host.Make("Activity", scene.m_Root.transform).AddComponent<TContext>();
+		scene.m_UI = Host.Make("UI", scene.m_Root.transform);
+		scene.m_UI.SetActive(false);
+		scene.m_View.m_GameFlowContext = scene.m_Flow;
+		scene.m_View.m_PauseButton = Host.Make("PauseButton", scene.m_UI.transform);
+		scene.m_Flow.m_ActivityContext = scene.m_Activity;
+		scene.m_Play.m_ActivityContext = scene.m_Activity;
+		scene.m_Play.m_UI = scene.m_UI;
+		scene.m_Play.m_GameFlowControls = Host.Make("DebugControls", scene.m_Root.transform);
+		scene.m_Activity.m_ParallaxController = Host.Make("Parallax", scene.m_Activity.transform).AddComponent<ParallaxController>();
+		return scene;
+	}
+
+	private static T AddState<T>(GameObject flow, string id) where T : GameFlowState
+	{
+		T state = Host.Make(id, flow.transform).AddComponent<T>();
+		state.m_GameFlowStateId = id;
+		return state;
+	}
+
+	/// <summary>
+	/// Registers the view under the activity's view name and sends the activity's action, with the character chosen
+	/// when one is given; the scene's contexts are watched from then on.
+	/// </summary>
+	public static void Open(GameEnums.eActivity activity, Func<GameScene> build, GameEnums.eCharacter? character)
+	{
+		ActivityManager.Instance.CurrentActivity = activity;
+		if (character.HasValue)
+		{
+			ActivityManager.Instance.CurrentCharacter = character.Value;
+			ActivityManager.Instance.IsCharacterSelected = true;
+		}
+		FlowManager.Instance.RegisterView(activity + "_GAME", () =>
+		{
+			GameScene scene = build();
+			scene.m_Root.SetActive(true);
+			Host.Watch(scene.m_Flow, scene.m_Activity);
+			return scene.m_Root;
+		});
+		FlowManager.Instance.TriggerAction(ActivityManager.Instance.GetCurrentActivityTriggerAction());
+	}
+
+	/// <summary>
+	/// A text display with its renderer, under a parent.
+	/// </summary>
+	public static TextMesh Text(string name, Transform parent, Vector3 localPosition)
+	{
+		GameObject go = Host.Make(name, parent);
+		go.transform.localPosition = localPosition;
+		go.AddComponent<Renderer>();
+		return go.AddComponent<TextMesh>();
+	}
+
+	/// <summary>
+	/// A clip of that length whose end sends the named event, if any.
+	/// </summary>
+	public static AnimationClip Clip(string name, float length, string endEvent = null, WrapMode wrapMode = WrapMode.Once)
+	{
+		AnimationClip clip = new AnimationClip { name = name, length = length, wrapMode = wrapMode };
+		if (endEvent != null)
+		{
+			clip.AddEvent(new AnimationEvent { time = length, functionName = endEvent });
+		}
+		return clip;
+	}
+
+	/// <summary>
+	/// An Animation on the object holding these clips.
+	/// </summary>
+	public static Animation Clips(GameObject go, params AnimationClip[] clips)
+	{
+		Animation animation = go.GetComponent<Animation>() ?? go.AddComponent<Animation>();
+		foreach (AnimationClip clip in clips)
+		{
+			animation.AddClip(clip, clip.name);
+		}
+		return animation;
+	}
+
+	/// <summary>
+	/// The trophy display (score and score to beat, trophy to win and won, its hide and show clips, the win puff) and
+	/// the leaderboard display (score, rank, next rank and its score), under the UI, for a score activity.
+	/// </summary>
+	public void AddScoreDisplays(out ScoreTrophyManager trophies, out ScoreLeaderboardManager leaderboard)
+	{
+		GameObject trophyGo = Host.Make("ScoreTrophyManager", m_UI.transform);
+		trophies = trophyGo.AddComponent<ScoreTrophyManager>();
+		trophies.m_TrophyWonIcon = TrophyIcon("TrophyWon", trophyGo.transform);
+		trophies.m_TrophyToWinIcon = TrophyIcon("TrophyToWin", trophyGo.transform);
+		trophies.m_CurrentScoreText = Text("Score", trophyGo.transform, new Vector3(0f, 300f, 0f));
+		trophies.m_ScoreToBeatText = Text("ScoreToBeat", trophyGo.transform, new Vector3(100f, 300f, 0f));
+		trophies.m_TrophyToWinHide = Clip("TrophyToWinHide", 0.5f, "OnTrophyToWinHideCompleted");
+		trophies.m_TrophyWonShow = Clip("TrophyWonShow", 0.5f, "OnTrophyWonShowCompleted");
+		trophies.m_WinPuff = Host.Make("WinPuff", trophyGo.transform).AddComponent<ParticleSystem>();
+		Clips(trophyGo, trophies.m_TrophyToWinHide, trophies.m_TrophyWonShow);
+
+		GameObject leaderboardGo = Host.Make("ScoreLeaderboardManager", m_UI.transform);
+		leaderboard = leaderboardGo.AddComponent<ScoreLeaderboardManager>();
+		leaderboard.m_CurrentScoreText = Text("Score", leaderboardGo.transform, new Vector3(0f, 300f, 0f));
+		leaderboard.m_ScoreToBeatText = Text("ScoreToBeat", leaderboardGo.transform, new Vector3(100f, 300f, 0f));
+		leaderboard.m_CurrentLeaderboardPosition = Position("Position", leaderboardGo.transform);
+		leaderboard.m_NextLeaderboardPosition = Position("NextPosition", leaderboardGo.transform);
+		Clips(leaderboardGo, Clip("NewPosition", 0.3f, "OnSwitchNewPosition"));
+	}
+
+	/// <summary>
+	/// A trophy icon whose frames are every activity's trophies.
+	/// </summary>
+	public static TrophyIcon TrophyIcon(string name, Transform parent)
+	{
+		TrophyIcon icon = Host.Make(name, parent).AddComponent<TrophyIcon>();
+		foreach (GameEnums.eActivity activity in Enum.GetValues(typeof(GameEnums.eActivity)))
+		{
+			foreach (GameEnums.eTrophy trophy in Enum.GetValues(typeof(GameEnums.eTrophy)))
+			{
+				icon.m_SpriteNames.Add(activity + "_" + trophy);
+			}
+		}
+		return icon;
+	}
+
+	private static LeaderboardPosition Position(string name, Transform parent)
+	{
+		LeaderboardPosition position = Host.Make(name, parent).AddComponent<LeaderboardPosition>();
+		position.m_PositionText = Text("Text", position.transform, Vector3.zero);
+		return position;
+	}
+
+	/// <summary>
+	/// The score pop-ups' prefab, loaded by AnimatedScoreManager: pools of score and text pop-ups flying to the score display.
+	/// </summary>
+	public static void RegisterScorePopups()
+	{
+		GameObject manager = Host.Make("AnimatedScoreManager", Prefabs());
+		AnimatedScoreManager scores = manager.AddComponent<AnimatedScoreManager>();
+		scores.m_ScoreTargetPosition = Host.Make("ScoreDisplay", manager.transform).transform;
+		scores.m_ScoreTargetPosition.position = new Vector3(0f, 300f, 0f);
+		scores.m_BlueColor = new Material();
+		scores.m_OrangeColor = new Material();
+		scores.m_RedColor = new Material();
+		scores.m_ScorePool = Pool<AnimatedScore>("ScorePool", manager.transform);
+		scores.m_TextPool = Pool<AnimatedText>("TextPool", manager.transform);
+		Host.Set(scores, "m_SequentialScoreSFX", new List<AudioClip> { new AudioClip { name = "Score" } });
+		Resources.Register("Prefabs/Activity/ScoreManagers/AnimatedScoreManager", manager);
+	}
+
+	/// <summary>
+	/// The inactive holder of prefabs and templates: they stay out of the frame loop, and their copies are active.
+	/// </summary>
+	public static Transform Prefabs()
+	{
+		if (s_Prefabs == null)
+		{
+			s_Prefabs = Host.Make("Prefabs").transform;
+		}
+		return s_Prefabs;
+	}
+
+	private static Transform s_Prefabs;
+
+	private static ResourcePool Pool<T>(string name, Transform parent) where T : AnimatedFont
+	{
+		ResourcePool pool = Host.Make(name, parent).AddComponent<ResourcePool>();
+		GameObject popUp = Host.Make(typeof(T).Name, pool.transform);
+		popUp.AddComponent<Renderer>();
+		T font = popUp.AddComponent<T>();
+		font.m_Text = popUp.AddComponent<TextMesh>();
+		AnimatedScore score = font as AnimatedScore;
+		if (score != null)
+		{
+			score.m_Sparks = Host.Make("Sparks", popUp.transform).AddComponent<ParticleSystem>();
+		}
+		popUp.SetActive(false);
+		pool.m_Prefab = popUp;
+		return pool;
+	}
+}
