@@ -194,6 +194,29 @@ public class GameScene
 	}
 
 	/// <summary>
+	/// The time displays of a time activity, under the UI: the trophy display (time and time to beat, trophy to win,
+	/// its fail clip and puff) and the leaderboard display (time, rank, next rank and its time).
+	/// </summary>
+	public void AddTimeDisplays(out TimeTrophyManager trophies, out TimeLeaderboardManager leaderboard)
+	{
+		GameObject trophyGo = Host.Make("TimeTrophyManager", m_UI.transform);
+		trophies = trophyGo.AddComponent<TimeTrophyManager>();
+		trophies.m_CurrentTimeText = Text("Time", trophyGo.transform, new Vector3(0f, 300f, 0f));
+		trophies.m_TimeToBeatText = Text("TimeToBeat", trophyGo.transform, new Vector3(100f, 300f, 0f));
+		trophies.m_TrophyIcon = TrophyIcon("TrophyToWin", trophyGo.transform);
+		trophies.m_FailPuff = Host.Make("FailPuff", trophyGo.transform).AddComponent<ParticleSystem>();
+		trophies.m_TrophyFailAnimation = Clips(trophyGo, Clip("TrophyFail", 0.5f, "OnTrophyFailAnimationCompleted"));
+
+		GameObject leaderboardGo = Host.Make("TimeLeaderboardManager", m_UI.transform);
+		leaderboard = leaderboardGo.AddComponent<TimeLeaderboardManager>();
+		leaderboard.m_CurrentTimeText = Text("Time", leaderboardGo.transform, new Vector3(0f, 300f, 0f));
+		leaderboard.m_TimeToBeatText = Text("TimeToBeat", leaderboardGo.transform, new Vector3(100f, 300f, 0f));
+		leaderboard.m_CurrentLeaderboardPosition = Position("Position", leaderboardGo.transform);
+		leaderboard.m_NextLeaderboardPosition = Position("NextPosition", leaderboardGo.transform);
+		Clips(leaderboardGo, Clip("NewPosition", 0.3f, "OnSwitchNewPosition"));
+	}
+
+	/// <summary>
 	/// A trophy icon whose frames are every activity's trophies.
 	/// </summary>
 	public static TrophyIcon TrophyIcon(string name, Transform parent)
@@ -259,6 +282,12 @@ public class GameScene
 		if (score != null)
 		{
 			score.m_Sparks = Host.Make("Sparks", popUp.transform).AddComponent<ParticleSystem>();
+		}
+		AnimatedText text = font as AnimatedText;
+		if (text != null)
+		{
+			text.m_Sparks = Host.Make("Sparks", popUp.transform).AddComponent<ParticleSystem>();
+			Clips(popUp, Clip("Intro", 1f, "OnIntroCompleted"));
 		}
 		popUp.SetActive(false);
 		pool.m_Prefab = popUp;

@@ -31,6 +31,13 @@ public class ActivityAbilities
 						{ "FLIPS",			new float[] { 1f, 1.25f, 1.5f, 1.75f, 2f } },
 					} },
 			} },
+		{ GameEnums.eActivity.SKI, new Dictionary<GameEnums.eSkillName, Dictionary<string, float[]>>
+			{
+				{ GameEnums.eSkillName.SPEED, new Dictionary<string, float[]>
+					{
+						{ "PUSH_SPEED",		new float[] { 1f, 1.5f, 2f, 2.5f, 3f } },
+					} },
+			} },
 		{ GameEnums.eActivity.SPRINT, new Dictionary<GameEnums.eSkillName, Dictionary<string, float[]>>
 			{
 				{ GameEnums.eSkillName.SPEED, new Dictionary<string, float[]>

@@ -154,6 +154,8 @@ public class ActivityMenuView : View
         // Handle Select Mivilin
         if (subject is SelectMivilin)
         {
+            ActivityManager.Instance.CurrentCharacter = m_MivilinPanel.Mivilin;
+            ActivityManager.Instance.IsCharacterSelected = true;
             Telemetry.InGameMivilin_Select_Total(m_MivilinPanel.Mivilin.ToString());
             if (m_TelemetrySelectActivities.ContainsKey(ActivityManager.Instance.CurrentActivity))
             {

@@ -11,6 +11,7 @@ public class BasketballColliderBase : Subject
 	// What is the physical thing this script's game object represents?
 	public enum eColliderType
 	{
+		NONE = 0, // Shares FLOOR's value: the miss test reads a ball's first floor contact as NONE.
 		FLOOR = 0,
 		BACK_WALL,
 		SIDE_WALL,

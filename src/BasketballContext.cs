@@ -65,6 +65,7 @@ public class BasketballContext : ActivityContext
 
 	public GameTimer GameTimer { get { return m_GameTimer; } }
 	[SerializeField] GameTimer m_GameTimer = null;
+	[SerializeField] BasketballClock m_Clock = null;
 	
 	[SerializeField] DragArrowHint m_HintAnimation = null;
 	[SerializeField] TextMesh m_StreakMultiplierDisplay = null;
@@ -126,6 +127,7 @@ public class BasketballContext : ActivityContext
 		base.Update();
 		
 		m_VOWaitTimer.Update();
+		m_Clock.UpdateTime(m_GameTimer.TimeLeft);
 	}
 	
 	//---------------------------------------

@@ -110,7 +110,7 @@ public class CloudController : Observer
 		base.OnNotify(aSubject, aArgs);
 		
 		// The cast assumes the notification argument is a boxed int-compatible event type.
-		if(aSubject == m_Mivilin && (int)aArgs == (int)TrampolineMivilin.ePassOnType.EVENT_TRAMPOLINE_FLIP) // Event flip
+		if(aSubject == m_Mivilin && (int)aArgs == (int)TrampolineMivilin.eNotifyEvents.FLIP_STARTED) // Event flip
 		{
 			HandleMivilinFlip();
 		}

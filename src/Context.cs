@@ -3,13 +3,13 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A state machine: it holds the states below it (those whose nearest context it is), runs the current one each
-/// frame, and moves on when the current one is done and names a next one.
+/// frame, and moves on when the current one is done (to the next one it names, or to none).
 /// </summary>
 public class Context : Observer
 {
 	protected State m_CurrentState;
 
-	private string m_PendingStateId;
+	private Queue<string> m_PendingStateIds = new Queue<string>();
 
 	public State CurrentState
 	{
@@ -17,11 +17,12 @@ public class Context : Observer
 	}
 
 	/// <summary>
-	/// Asks for a state; the change happens on this context's next update, once every state has started.
+	/// Asks for a state; the change happens on this context's next update, once every state has started. States asked
+	/// for in one frame are each begun, in order.
 	/// </summary>
 	public void SetCurrentState(string stateId)
 	{
-		m_PendingStateId = stateId;
+		m_PendingStateIds.Enqueue(stateId);
 	}
 
 	/// <summary>
@@ -29,23 +30,27 @@ public class Context : Observer
 	/// </summary>
 	protected virtual void Update()
 	{
-		if (m_PendingStateId != null)
+		while (m_PendingStateIds.Count > 0)
 		{
-			string id = m_PendingStateId;
-			m_PendingStateId = null;
-			ChangeState(id);
+			ChangeState(m_PendingStateIds.Dequeue());
 		}
 		if (m_CurrentState == null)
 		{
 			return;
 		}
 		m_CurrentState.UpdateState();
-		if (m_CurrentState != null && m_CurrentState.IsDone && m_PendingStateId == null)
+		if (m_CurrentState != null && m_CurrentState.IsDone && m_PendingStateIds.Count == 0)
 		{
 			string next = m_CurrentState.GetNextStateId();
 			if (next != null)
 			{
 				ChangeState(next);
+			}
+			else
+			{
+				// A done state that names no next one ends: the outros complete their activity in OnEnd.
+				m_CurrentState.OnEnd();
+				m_CurrentState = null;
 			}
 		}
 	}

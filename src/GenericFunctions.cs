@@ -56,20 +56,18 @@ public class GenericFunctions
 	}
 
 	/// <summary>
-	/// Whether the player has bought content. Purchases are recorded by the store's billing,
-	/// which this build does not hold yet, so nothing counts as bought.
+	/// Whether the player has bought content, as the store's billing records it.
 	/// </summary>
 	public static bool HasPurchasedContent()
 	{
-		return false;
+		return InAppStore.Instance.HasPurchases;
 	}
 
 	/// <summary>
-	/// Sends the player to the store for the product. The store's billing is not held in this
-	/// build yet, so the request is only reported.
+	/// Sends the player to the store's billing to buy the product.
 	/// </summary>
 	public static void GoToStore(string productName)
 	{
-		Debug.Log("Store requested for " + productName);
+		InAppStore.Instance.Purchase(productName);
 	}
 }

@@ -20,7 +20,7 @@ public class LeaderboardConfig
 		{ GameEnums.eActivity.BASKETBALL,	new float[] { 60f, 55f, 50f, 45f, 40f, 36f, 32f, 28f, 24f, 20f } },
 		{ GameEnums.eActivity.HURDLE,		new float[] { 8f, 8.5f, 9f, 9.5f, 10f, 10.5f, 11f, 11.5f, 12f, 12.5f } },
 		{ GameEnums.eActivity.JUMP,			new float[] { 120f, 110f, 100f, 90f, 80f, 70f, 60f, 50f, 40f, 30f } },
-		{ GameEnums.eActivity.SKI,			new float[] { 140f, 130f, 120f, 110f, 100f, 90f, 80f, 70f, 60f, 50f } },
+		{ GameEnums.eActivity.SKI,			new float[] { 104f, 98f, 92f, 86f, 80f, 74f, 68f, 62f, 56f, 50f } },
 		{ GameEnums.eActivity.SPRINT,		new float[] { 5.5f, 6f, 6.5f, 7f, 7.5f, 8f, 8.5f, 9f, 9.5f, 10f } },
 	};
 

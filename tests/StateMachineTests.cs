@@ -38,7 +38,7 @@ public class StateMachineTests
 	}
 
 	[Fact]
-	public void ContextFollowsDoneStatesAndStaysOnNull()
+	public void ContextFollowsDoneStatesAndEndsOnNull()
 	{
 		Host.Reset();
 		List<string> log = new List<string>();
@@ -51,8 +51,8 @@ public class StateMachineTests
 		root.SetActive(true);
 		context.SetCurrentState("A");
 		Host.Run(1f);
-		Assert.Equal(new[] { "begin A", "end A", "begin B" }, log);
-		Assert.Same(b, context.CurrentState);
+		Assert.Equal(new[] { "begin A", "end A", "begin B", "end B" }, log);
+		Assert.Null(context.CurrentState);
 	}
 
 	[Fact]

@@ -574,7 +574,11 @@ namespace UnityEngine
 				{
 					if (IsSerialized(f))
 					{
-						f.SetValue(to, CopyValue(f.GetValue(from), map));
+						object value = CopyValue(f.GetValue(from), map);
+						if (value != s_NotSerialized)
+						{
+							f.SetValue(to, value);
+						}
 					}
 				}
 			}
@@ -611,7 +615,12 @@ namespace UnityEngine
 				Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
 				for (int i = 0; i < array.Length; i++)
 				{
-					copy.SetValue(CopyValue(array.GetValue(i), map), i);
+					object item = CopyValue(array.GetValue(i), map);
+					if (item == s_NotSerialized)
+					{
+						return item;
+					}
+					copy.SetValue(item, i);
 				}
 				return copy;
 			}
@@ -621,7 +630,12 @@ namespace UnityEngine
 				IList copy = (IList)Activator.CreateInstance(type);
 				foreach (object item in (IList)value)
 				{
-					copy.Add(CopyValue(item, map));
+					object itemCopy = CopyValue(item, map);
+					if (itemCopy == s_NotSerialized)
+					{
+						return itemCopy;
+					}
+					copy.Add(itemCopy);
 				}
 				return copy;
 			}
@@ -631,7 +645,10 @@ namespace UnityEngine
 				CopyFields(value, copy, map);
 				return copy;
 			}
-			return value;
+			return s_NotSerialized;
 		}
+
+		/// <summary>What CopyValue gives for a value the engine does not serialize: the copy keeps its own.</summary>
+		static readonly object s_NotSerialized = new object();
 	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Nothing to load: the context builds the ramp as the play begins.
+/// </summary>
+public class SkiLoadingState : SkiState
+{
+}

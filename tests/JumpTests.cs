@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+[Collection("engine")]
+public class JumpTests
+{
+	[Fact]
+	public void FlipsScoreWithMultipliersBadLandingBreaksStreakAndTheTimerEndsTheGame()
+	{
+		GameScene.StartWorld(Path.GetTempFileName());
+		JumpContext jump = JumpScene.Open();
+		// Jump 1: two chained flips and a third still running at landing; jump 4: two flips apart; jump 5: three chained.
+		List<string> log = JumpScene.Play(jump, new[] { "0.3,0.9,1.7", "-", "-", "0.3,1.5", "0.3,0.9,1.7" });
+
+		// A flip is 2 points times its multiplier: x1 for the first two in a row, x2 for the third.
+		Assert.Equal(new[] { "score: +4 -> 4", "score: +2 -> 6", "score: +2 -> 8", "score: +8 -> 16" }, log.FindAll(line => line.StartsWith("score")));
+		Assert.Contains("landing: jump 1 bad (still flipping), flips 2, streak 0", log);
+		Assert.Contains("landing: jump 2 good, flips 0, streak 1", log);
+		Assert.Equal("time up: the mivilin jumps out", log[log.Count - 1]);
+		Assert.True(jump.m_GameTimer.IsDone);
+		Assert.Equal(16f, GameScene.s_Result[GameConfig.StateData.FIELD_LEADERBOARD_SCORE]);
+	}
+}
