@@ -110,7 +110,7 @@ public class GameScene
 
 	/// <summary>
 	/// Registers the view under the activity's view name and sends the activity's action, with the character chosen
-	/// when one is given; the scene's contexts are watched from then on.
+	/// when one is given.
 	/// </summary>
 	public static void Open(GameEnums.eActivity activity, Func<GameScene> build, GameEnums.eCharacter? character)
 	{
@@ -124,7 +124,6 @@ public class GameScene
 		{
 			GameScene scene = build();
 			scene.m_Root.SetActive(true);
-			Host.Watch(scene.m_Flow, scene.m_Activity);
 			return scene.m_Root;
 		});
 		FlowManager.Instance.TriggerAction(ActivityManager.Instance.GetCurrentActivityTriggerAction());

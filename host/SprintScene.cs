@@ -109,7 +109,6 @@ public class SprintScene
 			{
 				addHurdles(scene);
 			}
-			Host.Watch(scene.m_Runner);
 			return scene.m_Game;
 		}, GameEnums.eCharacter.GENERIC_MIVILIN);
 		scene.Race(player, 60f);

@@ -41,34 +41,32 @@ public class Context : Observer
 		m_CurrentState.UpdateState();
 		if (m_CurrentState != null && m_CurrentState.IsDone && m_PendingStateIds.Count == 0)
 		{
-			string next = m_CurrentState.GetNextStateId();
-			if (next != null)
-			{
-				ChangeState(next);
-			}
-			else
-			{
-				// A done state that names no next one ends: the outros complete their activity in OnEnd.
-				m_CurrentState.OnEnd();
-				m_CurrentState = null;
-			}
+			// A done state that names no next one ends: the outros complete their activity in OnEnd.
+			ChangeState(m_CurrentState.GetNextStateId());
 		}
 	}
 
+	/// <summary>
+	/// Ends the current state and begins the one of that id, or none for null; the engine's log tells each change.
+	/// </summary>
 	private void ChangeState(string stateId)
 	{
-		State next = FindState(stateId);
-		if (next == null)
+		State next = stateId == null ? null : FindState(stateId);
+		if (stateId != null && next == null)
 		{
 			Debug.LogError(name + " has no state " + stateId);
 			return;
 		}
+		Debug.Log("state: " + GetType().Name + " -> " + (stateId ?? "none"));
 		if (m_CurrentState != null)
 		{
 			m_CurrentState.OnEnd();
 		}
 		m_CurrentState = next;
-		m_CurrentState.OnBegin();
+		if (next != null)
+		{
+			next.OnBegin();
+		}
 	}
 
 	/// <summary>
