@@ -10,9 +10,9 @@ using UnityEngine;
 public static class SkiScene
 {
 	/// <summary>
-	/// Pushes down the ramp, then a late jump past its end.
+	/// A push every quarter second down the ramp (its end comes at 4 s), then a late jump past its end.
 	/// </summary>
-	private static readonly float[] DEFAULT_PRESSES = { 0.2f, 0.5f, 0.8f, 1.1f, 1.4f, 1.7f, 2f, 2.3f, 2.6f, 2.9f, 3.2f, 5.2f };
+	private static readonly float[] DEFAULT_PRESSES = { 0.2f, 0.45f, 0.7f, 0.95f, 1.2f, 1.45f, 1.7f, 1.95f, 2.2f, 2.45f, 2.7f, 2.95f, 3.2f, 3.45f, 3.7f, 3.95f, 4.35f };
 
 	private const float DEFAULT_TILT = 0.45f;
 
@@ -63,7 +63,7 @@ public static class SkiScene
 			if (next < presses.Count && presses[next] < time + Host.FRAME * 0.5f)
 			{
 				next++;
-				Debug.Log(string.Format(CultureInfo.InvariantCulture, "press: {0:0.00} s in {1}", time, ski.CurrentState.StateId));
+				Debug.Log(string.Format(CultureInfo.InvariantCulture, "press: {0:0.00} s in {1}", time, ski.CurrentState == null ? "none" : ski.CurrentState.StateId));
 				Input.SetTouches(new Touch { fingerId = 1, position = button, phase = TouchPhase.Began }, new Touch { fingerId = 1, position = button, phase = TouchPhase.Ended });
 			}
 			State before = ski.CurrentState;
@@ -72,7 +72,7 @@ public static class SkiScene
 			{
 				s_TakeOffPosition = ski.Mivilin.transform.position;
 				s_TakeOffVelocity = ski.m_PhysicsData.velocity;
-				Debug.Log(string.Format(CultureInfo.InvariantCulture, "{0:0.00} s: speed {1:0.00} m/s, up {2:0.00} m/s", time + Host.FRAME, s_TakeOffVelocity.magnitude, s_TakeOffVelocity.y));
+				Debug.Log(string.Format(CultureInfo.InvariantCulture, "speed: {0:0.00} m/s, up {1:0.00} m/s at {2:0.00} s", s_TakeOffVelocity.magnitude, s_TakeOffVelocity.y, time + Host.FRAME));
 			}
 		}
 		Input.SetTouches();

@@ -56,12 +56,11 @@ public class SkiContext : ActivityContext
 	}
 
 	/// <summary>
-	/// Builds the ramp, dresses the skier and stands him still at the ramp's start.
+	/// Dresses the skier and stands him still at the ramp's start.
 	/// </summary>
 	public override void Initialize()
 	{
 		base.Initialize();
-		m_RampGenerator.GenerateRamp();
 		m_PushSpeed = ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, PUSH_SPEED_KEY);
 		m_Mivilin.SetActive(true);
 		m_SkiPuppet.InitializeMivilin();

@@ -1,5 +1,5 @@
 /// <summary>
-/// Where the skier stays once the activity is over.
+/// A placeholder state that is never done and names no next state.
 /// </summary>
 public class SkiDefaultState : SkiState
 {

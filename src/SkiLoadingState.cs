@@ -1,6 +1,11 @@
 /// <summary>
-/// Nothing to load: the context builds the ramp as the play begins.
+/// Builds the ramp.
 /// </summary>
 public class SkiLoadingState : SkiState
 {
+	public override void OnBegin()
+	{
+		base.OnBegin();
+		m_SkiContext.m_RampGenerator.GenerateRamp();
+	}
 }

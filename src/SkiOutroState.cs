@@ -42,9 +42,4 @@ public class SkiOutroState : SkiState
 		base.OnEnd();
 		m_SkiContext.m_OnActivityCompleted(false, false, false);
 	}
-
-	public override string GetNextStateId()
-	{
-		return eSkiStateId.DEFAULT_STATE;
-	}
 }
