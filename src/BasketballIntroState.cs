@@ -13,7 +13,7 @@ public class BasketballIntroState : BasketballState
 	{
 		base.OnBegin();
 		
-		// Every mode other than daily is handled as tournament.
+		// Trophy mode loads the trophy to win; leaderboard mode shows the leaderboard.
 		if(ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.WIN_TROPHY)
 		{
 			// Load the trophy for this activity

@@ -8,7 +8,7 @@ public class JumpIntroState : JumpState
 	{
 		base.OnBegin();
 
-		// Normal mode shows the trophy target; other modes show the leaderboard panel instead.
+		// Trophy mode shows the trophy target; leaderboard mode shows the leaderboard panel instead.
 		if(ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.WIN_TROPHY)
 		{
 			GameEnums.eTrophy nextTrophy = TrophiesConfig.Instance.GetNextTrophy(ActivityManager.Instance.CurrentActivity);

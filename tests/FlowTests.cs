@@ -20,11 +20,7 @@ public class FlowTests
 
 	static Recorder NewScene()
 	{
-		Engine.Reset();
-		GameObject camera = new GameObject("Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		new GameObject("Touch").AddComponent<TouchDispatcher>();
+		GameScene.StartWorld(System.IO.Path.GetTempFileName());
 		return new GameObject("Recorder").AddComponent<Recorder>();
 	}
 
@@ -96,19 +92,6 @@ public class FlowTests
 	public void AnimatedScoreAddsItsScoreWhenItArrives()
 	{
 		NewScene();
-		GameObject manager = new GameObject("AnimatedScoreManager");
-		AnimatedScoreManager scores = manager.AddComponent<AnimatedScoreManager>();
-		scores.m_ScoreTargetPosition = new GameObject("Target").transform;
-		scores.m_ScoreTargetPosition.parent = manager.transform;
-		scores.m_ScoreTargetPosition.position = new Vector3(0f, 5f, 0f);
-		scores.m_ScorePool = new GameObject("Pool").AddComponent<ResourcePool>();
-		scores.m_ScorePool.transform.parent = manager.transform;
-		GameObject popUp = new GameObject("Score");
-		popUp.AddComponent<Renderer>();
-		popUp.AddComponent<AnimatedScore>().m_Text = popUp.AddComponent<TextMesh>();
-		popUp.SetActive(false);
-		scores.m_ScorePool.m_Prefab = popUp;
-		Resources.Register("Prefabs/Activity/ScoreManagers/AnimatedScoreManager", manager);
 		ActivityManager.Instance.CurrentScore = 10f;
 
 		AnimatedScoreManager.Instance.PlayAnimatedScore(5f, AnimatedFont.eAnimatedFontSize.LARGE, Vector3.zero);
