@@ -49,6 +49,7 @@ namespace UnityEngine
 			t.rotation = rotation;
 			return copy;
 		}
+
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
@@ -228,14 +229,6 @@ namespace UnityEngine
 	/// <summary>Base of the game's scripts.</summary>
 	public class MonoBehaviour : Behaviour
 	{
-		public void Invoke(string methodName, float time)
-		{
-			Engine.s_Delayed.Add(new KeyValuePair<float, Action>(Time.time + time, () => Engine.Call(this, methodName, null)));
-		}
-		public void CancelInvoke()
-		{
-		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>The engine's log, written to the console.</summary>
@@ -243,9 +236,7 @@ namespace UnityEngine
 	{
 		public static bool s_Quiet;
 		public static void Log(object message) { if (!s_Quiet) { Console.WriteLine(message); } }
-		public static void LogWarning(object message) { Log("warning: " + message); }
 		public static void LogError(object message) { Log("error: " + message); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) {}
 	}
 
 	/// <summary>

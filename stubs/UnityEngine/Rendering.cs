@@ -180,7 +180,7 @@ namespace UnityEngine
 	/// <summary>The immediate-mode debug GUI: nothing is drawn.</summary>
 	public static class GUI
 	{
-		public static Matrix4x4 matrix = Matrix4x4.identity;
+		public static Matrix4x4 matrix;
 
 		public static string TextArea(Rect position, string text)
 		{

@@ -22,7 +22,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 p = position;
@@ -43,7 +42,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 		public int childCount { get { return m_Children.Count; } }
 		public Transform GetChild(int index) { return m_Children[index]; }
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
@@ -71,7 +69,6 @@ namespace UnityEngine
 			}
 			return current;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
@@ -99,7 +96,7 @@ namespace UnityEngine
 
 		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -108,22 +105,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3(s.x == 0f ? 0f : local.x / s.x, s.y == 0f ? 0f : local.y / s.y, s.z == 0f ? 0f : local.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
-		public void Translate(Vector3 delta) { m_LocalPosition += m_LocalRotation * delta; }
-		public void Rotate(Vector3 eulers) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position); }
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-			{
-				if (t == other)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
 	}
 }
