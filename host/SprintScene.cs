@@ -53,7 +53,7 @@ public class SprintScene
 		}
 
 		/// <summary>
-		/// The tap rate at that time of the race.
+		/// The tap rate at that time of the race; none given is no tapping.
 		/// </summary>
 		public float RateAt(float time)
 		{
@@ -65,7 +65,7 @@ public class SprintScene
 				}
 				time -= rate.Value;
 			}
-			return m_Rates[m_Rates.Count - 1].Key;
+			return m_Rates.Count == 0 ? 0f : m_Rates[m_Rates.Count - 1].Key;
 		}
 	}
 
