@@ -56,12 +56,19 @@ public class GameScene
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		new GameObject("TouchDispatcher").AddComponent<TouchDispatcher>();
-		foreach (string screen in new[] { "GAME_RESULT", "PAUSE", "HOW_TO_PLAY", "LEADERBOARD", "MAIN_MENU", "ACTIVITY_MENU" })
+		ToggleDebugButton.m_IsDebugOn = false;
+		PauseManager.Instance.IsPaused = false;
+		foreach (string screen in new[] { "GAME_RESULT", "HOW_TO_PLAY", "LEADERBOARD", "MAIN_MENU", "ACTIVITY_MENU" })
 		{
-			string viewName = screen;
-			FlowManager.Instance.RegisterView(viewName, () => new GameObject(viewName).AddComponent<BareView>().gameObject);
+			RegisterView<BareView>(screen);
 		}
+		RegisterView<PauseView>("PAUSE");
 		RegisterScorePopups();
+	}
+
+	private static void RegisterView<T>(string viewName) where T : View
+	{
+		FlowManager.Instance.RegisterView(viewName, () => new GameObject(viewName).AddComponent<T>().gameObject);
 	}
 
 	/// <summary>
@@ -92,13 +99,53 @@ public class GameScene
 		scene.m_UI = Host.Make("UI", scene.m_Root.transform);
 		scene.m_UI.SetActive(false);
 		scene.m_View.m_GameFlowContext = scene.m_Flow;
-		scene.m_View.m_PauseButton = Host.Make("PauseButton", scene.m_UI.transform);
 		scene.m_Flow.m_ActivityContext = scene.m_Activity;
 		scene.m_Play.m_ActivityContext = scene.m_Activity;
 		scene.m_Play.m_UI = scene.m_UI;
+
+		// The HUD's pause button and debug toggle in the top corners; the debug bar's buttons along the top.
+		scene.m_View.m_PauseButton = Button("PauseButton", scene.m_UI.transform, UIActivityHUD.PAUSE_BUTTON_ID, Screen.width - 40f, scene.m_Play).gameObject;
+		UIButton toggle = Button("DebugButton", scene.m_UI.transform, 0, 40f, null);
+		toggle.RegisterObserver(toggle.gameObject.AddComponent<ToggleDebugButton>());
 		scene.m_Play.m_GameFlowControls = Host.Make("DebugControls", scene.m_Root.transform);
+		scene.m_Play.m_GameFlowControls.AddComponent<UIDebugBar>();
+		scene.m_Play.m_GameFlowControls.SetActive(false);
+		for (int id = UIDebugBar.NO_TROPHY_BUTTON_ID; id <= UIDebugBar.GAMEOVER_BUTTON_ID; id++)
+		{
+			Button("DebugBar" + id, scene.m_Play.m_GameFlowControls.transform, id, 300f + 100f * (id - UIDebugBar.NO_TROPHY_BUTTON_ID), scene.m_Play);
+		}
 		scene.m_Activity.m_ParallaxController = Host.Make("Parallax", scene.m_Activity.transform).AddComponent<ParallaxController>();
 		return scene;
+	}
+
+	/// <summary>
+	/// A button of 60 pixels with its id, 40 pixels below the top of the screen at x, observed by observer when given.
+	/// </summary>
+	private static UIButton Button(string name, Transform parent, int id, float x, Observer observer)
+	{
+		UIButton button = Host.Make(name, parent).AddComponent<UIButton>();
+		button.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(x, Screen.height - 40f, 0f));
+		button.gameObject.AddComponent<BoxCollider>().size = Vector3.one * (120f * Camera.main.orthographicSize / Screen.height);
+		button.m_UIButtonID = id;
+		if (observer != null)
+		{
+			button.RegisterObserver(observer);
+		}
+		return button;
+	}
+
+	/// <summary>
+	/// A touch down and up on the object's place on the screen, a frame each.
+	/// </summary>
+	public static void Tap(Transform target)
+	{
+		Vector3 p = (target.position - Camera.main.transform.position) / (2f * Camera.main.orthographicSize) * Screen.height;
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+		{
+			Input.SetTouches(new Touch { fingerId = 1, position = new Vector2(Screen.width / 2f + p.x, Screen.height / 2f + p.y), phase = phase });
+			Host.Step();
+		}
+		Input.SetTouches();
 	}
 
 	private static T AddState<T>(GameObject flow, string id) where T : GameFlowState

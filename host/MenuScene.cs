@@ -31,10 +31,10 @@ public static class MenuScene
 		Pick(GameEnums.eCharacter.PAPA_MIVILIN);
 		foreach (string button in new[] { "HowToPlay", "Leaderboard" })
 		{
-			Tap(s_Menu.transform.Find(button));
+			GameScene.Tap(s_Menu.transform.Find(button));
 			FlowManager.Instance.TriggerAction("CLOSE");
 		}
-		Tap(s_Menu.transform.Find("Panel/Select"));
+		GameScene.Tap(s_Menu.transform.Find("Panel/Select"));
 		FlowManager.Instance.TriggerAction("CLOSE");
 		Host.RunUntil(() => scene.m_Activity.CurrentState is ArcheryAimingState, 10f);
 		Debug.Log("character: " + ActivityManager.Instance.CurrentCharacter + ", selected " + ActivityManager.Instance.IsCharacterSelected);
@@ -69,7 +69,7 @@ public static class MenuScene
 	/// </summary>
 	public static void Pick(GameEnums.eCharacter character)
 	{
-		Tap(Portraits()[character].transform);
+		GameScene.Tap(Portraits()[character].transform);
 		List<string> playing = new List<string>();
 		foreach (AudioSource source in AudioManager.Instance.GetComponents<AudioSource>())
 		{
@@ -80,20 +80,6 @@ public static class MenuScene
 		}
 		Debug.Log("tap: " + character + ", sounds " + string.Join(" ", playing) + ", panel open " + Host.Get(s_Menu, "m_IsMivilinPanelOpened"));
 		Host.Run(0.6f);
-	}
-
-	/// <summary>
-	/// A touch down and up on the object's place on the screen, a frame each.
-	/// </summary>
-	public static void Tap(Transform target)
-	{
-		Vector2 screen = new Vector2(target.position.x + Screen.width / 2f, target.position.y + Screen.height / 2f);
-		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-		{
-			Input.SetTouches(new Touch { fingerId = 1, position = screen, phase = phase });
-			Host.Step();
-		}
-		Input.SetTouches();
 	}
 
 	/// <summary>

@@ -13,7 +13,7 @@ public class MenuTests
 		Assert.False((bool)Host.Get(MenuScene.s_Menu, "m_IsMivilinPanelOpened"));
 
 		MenuScene.Pick(GameEnums.eCharacter.PAPA_MIVILIN);
-		MenuScene.Tap(MenuScene.s_Menu.transform.Find("Panel/Select"));
+		GameScene.Tap(MenuScene.s_Menu.transform.Find("Panel/Select"));
 		FlowManager.Instance.TriggerAction("CLOSE");
 		Assert.True(Host.RunUntil(() => scene.m_Flow.CurrentState is GameFlowPlayState, 2f));
 		Assert.Equal(GameEnums.eCharacter.PAPA_MIVILIN, ActivityManager.Instance.CurrentCharacter);

@@ -288,7 +288,7 @@ namespace UnityEngine
 			s_FixedTime = 0f;
 		}
 
-		/// <summary>Runs one frame of the given length: fixed steps, Start, Update, LateUpdate, delayed destroys.</summary>
+		/// <summary>Runs one frame of the given length: fixed steps, Start, Update, LateUpdate, OnGUI, delayed destroys.</summary>
 		public static void Step(float deltaTime)
 		{
 			Time.frameCount++;
@@ -303,6 +303,7 @@ namespace UnityEngine
 			Broadcast("Start");
 			Broadcast("Update");
 			Broadcast("LateUpdate");
+			Broadcast("OnGUI");
 			foreach (KeyValuePair<float, Action> d in s_Delayed.ToArray())
 			{
 				if (d.Key <= Time.time)

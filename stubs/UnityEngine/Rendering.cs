@@ -177,13 +177,21 @@ namespace UnityEngine
 		public static int height = 768;
 	}
 
-	/// <summary>The immediate-mode debug GUI: nothing is drawn.</summary>
+	/// <summary>The immediate-mode debug GUI: nothing is drawn; the text of a text area is kept, and logged when it changes.</summary>
 	public static class GUI
 	{
 		public static Matrix4x4 matrix;
 
+		/// <summary>The text the last text area showed.</summary>
+		public static string text;
+
 		public static string TextArea(Rect position, string text)
 		{
+			if (text != GUI.text)
+			{
+				GUI.text = text;
+				Debug.Log("overlay: " + text.Replace("\n", " | "));
+			}
 			return text;
 		}
 	}
