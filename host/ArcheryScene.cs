@@ -20,7 +20,7 @@ public static class ArcheryScene
 
 	public static void Run(string[] args)
 	{
-		ArcheryContext archery = Play(GameScene.DefaultSavePath("archery"), args.Length > 0 ? args : DEFAULT_DRAGS);
+		ArcheryContext archery = Play(GameScene.SAVE_PATH, args.Length > 0 ? args : DEFAULT_DRAGS);
 		Debug.Log("arrows: " + archery.m_NumberArrowsThrown + " shot, " + archery.m_NumberArrowsHitTarget + " on the target");
 	}
 

@@ -30,7 +30,7 @@ public static class BasketballScene
 
 	public static void Run(string[] args)
 	{
-		Play(args.Length > 0 ? args : DEFAULT_SWIPES, GameScene.DefaultSavePath("basketball"));
+		Play(args.Length > 0 ? args : DEFAULT_SWIPES, GameScene.SAVE_PATH);
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -22,29 +23,30 @@ public class GameScene
 	public static Dictionary<string, object> s_Result;
 
 	/// <summary>
-	/// A bare view for a screen the game's files do not hold; the result screen prints its data.
+	/// The result screen, printing the score and the result data it opens with, then the save's lines as it leaves them.
 	/// </summary>
-	public class BareView : View
+	public class ResultView : GameResultView
 	{
 		public override void OnViewLoaded(Dictionary<string, object> parameters)
 		{
-			base.OnViewLoaded(parameters);
-			if (name == "GAME_RESULT")
+			s_Result = parameters;
+			List<string> pairs = new List<string>();
+			foreach (KeyValuePair<string, object> pair in parameters)
 			{
-				s_Result = parameters;
-				List<string> pairs = new List<string>();
-				foreach (KeyValuePair<string, object> pair in parameters)
-				{
-					pairs.Add(pair.Key + "=" + pair.Value);
-				}
-				Debug.Log("score: " + ActivityManager.Instance.CurrentScore);
-				Debug.Log("result: " + string.Join(" ", pairs));
+				pairs.Add(pair.Key + "=" + pair.Value);
+			}
+			Debug.Log("score: " + ActivityManager.Instance.CurrentScore);
+			Debug.Log("result: " + string.Join(" ", pairs));
+			base.OnViewLoaded(parameters);
+			foreach (string line in File.Exists(SaveManager.SavePath) ? File.ReadAllLines(SaveManager.SavePath) : new string[0])
+			{
+				Debug.Log("save: " + line);
 			}
 		}
 	}
 
 	/// <summary>
-	/// A fresh world with the save at savePath, the camera, the touch dispatcher and the bare views registered.
+	/// A fresh world with the save at savePath, the camera, the touch dispatcher and the screens registered: the pause and result screens, bare views for the rest.
 	/// </summary>
 	public static void StartWorld(string savePath)
 	{
@@ -58,11 +60,12 @@ public class GameScene
 		new GameObject("TouchDispatcher").AddComponent<TouchDispatcher>();
 		ToggleDebugButton.m_IsDebugOn = false;
 		PauseManager.Instance.IsPaused = false;
-		foreach (string screen in new[] { "GAME_RESULT", "HOW_TO_PLAY", "LEADERBOARD", "MAIN_MENU", "ACTIVITY_MENU" })
+		foreach (string screen in new[] { "HOW_TO_PLAY", "LEADERBOARD", "MAIN_MENU", "ACTIVITY_MENU" })
 		{
-			RegisterView<BareView>(screen);
+			RegisterView<View>(screen);
 		}
 		RegisterView<PauseView>("PAUSE");
+		RegisterView<ResultView>("GAME_RESULT");
 		RegisterScorePopups();
 	}
 
@@ -72,12 +75,9 @@ public class GameScene
 	}
 
 	/// <summary>
-	/// The save file a run uses unless one is given: in the system's temp folder.
+	/// The one save file every job reads and writes: game.save in the system's temp folder.
 	/// </summary>
-	public static string DefaultSavePath(string job)
-	{
-		return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-" + job + ".save");
-	}
+	public static readonly string SAVE_PATH = Path.Combine(Path.GetTempPath(), "game.save");
 
 	/// <summary>
 	/// Builds the parts every activity's view holds; the activity's scene then adds its own objects under m_Activity

@@ -31,7 +31,7 @@ public static class HurdleScene
 	/// </summary>
 	public static void Run(string[] args)
 	{
-		SprintScene.Play(GameEnums.eActivity.HURDLE, SprintScene.Player.Parse(args.Length > 0 ? args : new[] { "6:60", "boost:y", "up@8", "down@18.5" }), AddHurdles, GameScene.DefaultSavePath("hurdle"));
+		SprintScene.Play(GameEnums.eActivity.HURDLE, SprintScene.Player.Parse(args.Length > 0 ? args : new[] { "6:60", "boost:y", "up@8", "down@18.5" }), AddHurdles, GameScene.SAVE_PATH);
 	}
 
 	/// <summary>

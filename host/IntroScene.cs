@@ -8,7 +8,7 @@ public static class IntroScene
 {
 	public static void Run(string[] args)
 	{
-		GameScene.StartWorld(GameScene.DefaultSavePath("intro"));
+		GameScene.StartWorld(GameScene.SAVE_PATH);
 		FlowManager.Instance.RegisterView("INTRO", () => new GameObject("INTRO").AddComponent<IntroView>().gameObject);
 		FlowManager.Instance.TriggerAction("GO_TO_INTRO");
 		NativeMoviePlayer.Skip();

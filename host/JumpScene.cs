@@ -19,7 +19,7 @@ public static class JumpScene
 
 	public static void Run(string[] args)
 	{
-		GameScene.StartWorld(GameScene.DefaultSavePath("jump"));
+		GameScene.StartWorld(GameScene.SAVE_PATH);
 		Play(Open(), args.Length > 0 ? args : DEFAULT_TAPS);
 	}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -8,9 +7,10 @@ using UnityEngine;
 /// panel of the picked character with its select button, the title, and the how-to-play and leaderboard buttons;
 /// registered as the ACTIVITY_MENU view, which the game flow opens while no character is selected. One world unit is
 /// one screen pixel, as in the activity scenes.
-/// Job: `menu`: ARCHERY starts with no character selected, on a fresh save; the player taps a locked portrait, then an
-/// unlocked one, tries the how-to-play and leaderboard buttons, selects, closes the how-to-play screen that follows
-/// (the next trophy is bronze), and play starts with that character, up to the bow waiting for its first arrow.
+/// Job: `menu`: ARCHERY starts with no character selected, on the save every job shares; the menu reveals the Mivilin
+/// unlocked last, if any. The player taps ASTRO_MIVILIN's portrait (locked until archery's gold), then the revealed
+/// Mivilin's or else PAPA_MIVILIN's, tries the how-to-play and leaderboard buttons, selects, closes the how-to-play
+/// screen that follows, and play starts with that character, up to the bow waiting for its first arrow.
 /// </summary>
 public static class MenuScene
 {
@@ -23,12 +23,11 @@ public static class MenuScene
 
 	public static void Run(string[] args)
 	{
-		string savePath = GameScene.DefaultSavePath("menu");
-		File.Delete(savePath);
-		GameScene scene = Open(GameEnums.eActivity.ARCHERY, ArcheryScene.Build, savePath);
-		Debug.Log("menu: " + Portraits().Count + " portraits");
+		GameScene scene = Open(GameEnums.eActivity.ARCHERY, ArcheryScene.Build, GameScene.SAVE_PATH);
+		GameEnums.eCharacter revealed = SaveManager.Instance.LastMivilinUnlocked;
+		Debug.Log("menu: " + Portraits().Count + " portraits, revealed " + (revealed != GameEnums.eCharacter.GENERIC_MIVILIN ? revealed.ToString() : "none"));
 		Pick(GameEnums.eCharacter.ASTRO_MIVILIN);
-		Pick(GameEnums.eCharacter.PAPA_MIVILIN);
+		Pick(revealed != GameEnums.eCharacter.GENERIC_MIVILIN ? revealed : GameEnums.eCharacter.PAPA_MIVILIN);
 		foreach (string button in new[] { "HowToPlay", "Leaderboard" })
 		{
 			GameScene.Tap(s_Menu.transform.Find(button));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -15,11 +14,6 @@ public static class PacksScene
 	/// The distance between two packs of the list; the camera shows one world unit a pixel.
 	/// </summary>
 	public const float SPACING = 400f;
-
-	/// <summary>
-	/// The save the job starts with: some trophies won.
-	/// </summary>
-	public static readonly string[] SAVE = { "Trophy.ARCHERY=GOLD", "Trophy.JUMP=SILVER", "Trophy.SKI=BRONZE" };
 
 	/// <summary>
 	/// A screen the game's files do not hold, which prints the parameters it opens with.
@@ -40,10 +34,7 @@ public static class PacksScene
 
 	public static void Run(string[] args)
 	{
-		string save = GameScene.DefaultSavePath("packs");
-		File.WriteAllLines(save, SAVE);
-		Debug.Log("save: " + string.Join(" ", SAVE));
-		ScrollItemController menu = Open(save);
+		ScrollItemController menu = Open(GameScene.SAVE_PATH);
 		foreach (LockablePack pack in menu.GetComponentsInChildren<LockablePack>())
 		{
 			Debug.Log(Describe(pack));

@@ -29,7 +29,7 @@ public static class PauseScene
 			Debug.Log("unknown debug button " + button + "; one of: " + string.Join(", ", DEBUG_BUTTONS.Keys));
 			return;
 		}
-		GameScene.StartWorld(GameScene.DefaultSavePath("pause"));
+		GameScene.StartWorld(GameScene.SAVE_PATH);
 		JumpContext jump = JumpScene.Open();
 		Pause(jump, 3f);
 		PressDebugButton(jump, DEBUG_BUTTONS[button]);

@@ -36,7 +36,7 @@ public static class SkiScene
 				presses.Add(float.Parse(arg, CultureInfo.InvariantCulture));
 			}
 		}
-		Play(presses.Count > 0 ? presses : new List<float>(DEFAULT_PRESSES), tilt, GameScene.DefaultSavePath("ski"));
+		Play(presses.Count > 0 ? presses : new List<float>(DEFAULT_PRESSES), tilt, GameScene.SAVE_PATH);
 	}
 
 	/// <summary>

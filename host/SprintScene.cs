@@ -91,7 +91,7 @@ public class SprintScene
 	/// </summary>
 	public static void Run(string[] args)
 	{
-		Play(GameEnums.eActivity.SPRINT, Player.Parse(args.Length > 0 ? args : new[] { "6:3", "0:1.5", "7:1", "boost:ny" }), null, GameScene.DefaultSavePath("sprint"));
+		Play(GameEnums.eActivity.SPRINT, Player.Parse(args.Length > 0 ? args : new[] { "6:3", "0:1.5", "7:1", "boost:ny" }), null, GameScene.SAVE_PATH);
 	}
 
 	/// <summary>

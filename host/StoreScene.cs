@@ -16,7 +16,7 @@ public static class StoreScene
 
 	public static void Run(string[] args)
 	{
-		GameScene.StartWorld(GameScene.DefaultSavePath("store"));
+		GameScene.StartWorld(GameScene.SAVE_PATH);
 		StoreScrollItemController store = Build();
 		Print("start", store);
 		store.ReOrderPacks("SKI_PACK");

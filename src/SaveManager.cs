@@ -95,6 +95,24 @@ public class SaveManager
 		return m_BestScores.TryGetValue(activity, out score);
 	}
 
+	/// <summary>
+	/// Keeps the trophy earned in the activity and writes the save.
+	/// </summary>
+	public void SetEarnedTrophy(GameEnums.eActivity activity, GameEnums.eTrophy trophy)
+	{
+		m_EarnedTrophies[activity] = trophy;
+		Save();
+	}
+
+	/// <summary>
+	/// Keeps the player's best score (or time) in the activity and writes the save.
+	/// </summary>
+	public void SetBestScore(GameEnums.eActivity activity, float score)
+	{
+		m_BestScores[activity] = score;
+		Save();
+	}
+
 	private void Load()
 	{
 		if (!File.Exists(m_SavePath))

@@ -108,7 +108,14 @@ public class TrophiesConfig
 		{
 			return false;
 		}
-		float requirement = GetTrophyRequirement(activity, next);
+		return MeetsRequirement(activity, score, GetTrophyRequirement(activity, next));
+	}
+
+	/// <summary>
+	/// Whether the score reaches the requirement, or for a time activity is at or under it.
+	/// </summary>
+	public static bool MeetsRequirement(GameEnums.eActivity activity, float score, float requirement)
+	{
 		return LeaderboardConfig.IsLowerScoreBetter(activity) ? score <= requirement : score >= requirement;
 	}
 

@@ -48,6 +48,7 @@ public class ArcheryTests
 		Assert.All(archery.m_ArrowsCounter.m_Arrows, icon => Assert.False(icon.activeSelf));
 		Assert.Equal(points, GameScene.s_Result[GameConfig.StateData.FIELD_LEADERBOARD_SCORE]);
 		Assert.Equal(GameEnums.eActivityMode.WIN_TROPHY, GameScene.s_Result[GameConfig.StateData.FIELD_ACTIVITY_MODE]);
+		Assert.Equal(GameEnums.eTrophy.BRONZE, SaveManager.Instance.GetEarnedTrophy(GameEnums.eActivity.ARCHERY));
 	}
 
 	[Fact]
