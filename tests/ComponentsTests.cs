@@ -1,35 +1,15 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class ComponentsTests
 {
-	/// <summary>Keeps what its subjects notify.</summary>
-	class Recorder : Observer
-	{
-		public List<object> m_Args = new List<object>();
-		public override void OnNotify(ISubject subject, object args) { m_Args.Add(args); }
-	}
-
-	static GameObject Part(string name, float width)
-	{
-		GameObject go = Host.Make(name);
-		go.AddComponent<Renderer>().localBounds = new Bounds(Vector3.zero, new Vector3(width, 1f, 0f));
-		return go;
-	}
-
 	[Fact]
 	public void LivesAreCentredCappedAndRemovedFromTheRight()
 	{
 		Host.Reset();
-		GameObject root = Host.Make("Lives");
-		MivilinLife lives = root.AddComponent<MivilinLife>();
-		lives.m_LeftPartTemplate = Part("Left", 1f);
-		lives.m_MiddlePartTemplate = Part("Middle", 2f);
-		lives.m_RightPartTemplate = Part("Right", 1f);
-		lives.m_LifeTemplate = Host.Make("Life");
-		lives.m_LifeContainer = Host.Make("Container", root.transform).transform;
-		root.SetActive(true);
+		MivilinLife lives = ComponentsScene.Lives();
 		Assert.True(lives.IsDead);
 
 		lives.InitLife(3);
@@ -55,15 +35,8 @@ public class ComponentsTests
 	public void CounterHidesItemsFirstToLast()
 	{
 		Host.Reset();
-		GameObject root = Host.Make("Counter");
-		UICounter counter = root.AddComponent<UICounter>();
-		List<GameObject> items = new List<GameObject>();
-		for (int i = 0; i < 3; i++)
-		{
-			items.Add(Host.Make("Item" + i, root.transform));
-		}
-		Host.Set(counter, "m_UIItems", items);
-		root.SetActive(true);
+		UICounter counter = ComponentsScene.Counter(3);
+		List<GameObject> items = (List<GameObject>)Host.Get(counter, "m_UIItems");
 		counter.InitItems();
 
 		counter.RemoveItem();
@@ -80,16 +53,7 @@ public class ComponentsTests
 	public void RewardPopsInIdlesHalfASecondAndPopsOut()
 	{
 		Host.Reset();
-		GameObject root = Host.Make("ProgressiveReward");
-		ProgressiveReward reward = root.AddComponent<ProgressiveReward>();
-		reward.m_RewardAnimation = GameScene.Clips(root, GameScene.Clip("in", 0.3f, "OnIntroCompleted"),
-			GameScene.Clip("idle", 1f, null, WrapMode.Loop), GameScene.Clip("out", 0.3f, "OnOutroCompleted"));
-		reward.m_Reward = Host.Make("Reward", root.transform);
-		reward.m_Reward.SetActive(false);
-		reward.m_AnimatedNullObject = Host.Make("AnimatedNull", reward.m_Reward.transform);
-		reward.m_TextContainer = Host.Make("TextContainer", root.transform);
-		reward.m_Text = GameScene.Text("Text", reward.m_TextContainer.transform, Vector3.zero);
-		root.SetActive(true);
+		ProgressiveReward reward = ComponentsScene.Reward();
 
 		reward.PlayReward(25);
 		Assert.True(reward.m_Reward.activeSelf);
@@ -102,47 +66,12 @@ public class ComponentsTests
 		Assert.True(Host.RunUntil(() => !reward.m_Reward.activeSelf, 1f));
 	}
 
-	static void Tap(Vector3 world)
-	{
-		// The camera shows one world unit per pixel, centred on the origin.
-		Vector2 screen = new Vector2(world.x + Screen.width / 2f, world.y + Screen.height / 2f);
-		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-		{
-			Input.SetTouches(new Touch { fingerId = 1, position = screen, phase = phase });
-			Host.Step();
-		}
-		Input.SetTouches();
-	}
-
 	[Fact]
 	public void LeavesSpawnWhileStartedAndATappedLeafNotifiesItsBoost()
 	{
-		GameScene.StartWorld(GameScene.DefaultSavePath("components"));
-		Camera.main.orthographicSize = Screen.height / 2f;
-		GameObject root = Host.Make("BonusManager");
-		BonusManager bonus = root.AddComponent<BonusManager>();
-		bonus.m_MivilinContext = Host.Make("Runner", root.transform).AddComponent<MivilinHurdleContext>();
-		bonus.m_SpawnZone = Host.Make("SpawnZone", root.transform).AddComponent<CubicBezier>();
-		Transform[] points = new Transform[4];
-		for (int i = 0; i < 4; i++)
-		{
-			points[i] = Host.Make("Point" + i, bonus.m_SpawnZone.transform).transform;
-			points[i].localPosition = new Vector3(-300f + 200f * i, 300f, 0f);
-		}
-		bonus.m_SpawnZone.m_Start = points[0];
-		bonus.m_SpawnZone.m_StartTangent = points[1];
-		bonus.m_SpawnZone.m_EndTangent = points[2];
-		bonus.m_SpawnZone.m_End = points[3];
-		GameObject leaf = Host.Make("Leaf", GameScene.Prefabs());
-		BonusLeaf prefab = leaf.AddComponent<BonusLeaf>();
-		Host.Set(prefab, "m_Sprite", leaf.AddComponent<LandanoSprite>());
-		prefab.m_HintAnimation = GameScene.Clips(leaf, GameScene.Clip("hint", 0.5f));
-		leaf.AddComponent<BoxCollider>().size = new Vector3(40f, 40f, 1f);
-		leaf.AddComponent<UIButton>().RegisterObserver(prefab);
-		Host.Set(bonus, "m_LeafPrefab", leaf);
-		Recorder boosts = Host.Make("Boosts", root.transform).AddComponent<Recorder>();
-		bonus.RegisterObserver(boosts);
-		root.SetActive(true);
+		GameScene.StartWorld(Path.GetTempFileName());
+		ComponentsScene.BoostLog boosts;
+		BonusManager bonus = ComponentsScene.Bonus(out boosts);
 		List<BonusLeaf> leaves = (List<BonusLeaf>)Host.Get(bonus, "m_SpawnedLeaves");
 
 		Host.Run(1f);
@@ -159,8 +88,8 @@ public class ComponentsTests
 		PauseManager.Instance.IsPaused = true;
 		BonusLeaf good = leaves.Find(l => l.m_BoostLevel > 0f);
 		BonusLeaf bad = leaves.Find(l => l.m_BoostLevel < 0f);
-		Tap(good.transform.position);
-		Tap(bad.transform.position);
+		GameScene.Tap(good.transform);
+		GameScene.Tap(bad.transform);
 		PauseManager.Instance.IsPaused = false;
 		Assert.Equal(new object[] { 0.5f, -0.5f }, boosts.m_Args);
 		Assert.Equal(count - 2, leaves.Count);
