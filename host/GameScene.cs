@@ -46,7 +46,8 @@ public class GameScene
 	}
 
 	/// <summary>
-	/// A fresh world with the save at savePath, the camera, the touch dispatcher and the screens registered: the pause and result screens, bare views for the rest.
+	/// A fresh world with the save at savePath, the camera, the touch dispatcher, debug off, the game not paused, and
+	/// the screens registered: the pause and result screens, bare views for the rest.
 	/// </summary>
 	public static void StartWorld(string savePath)
 	{
