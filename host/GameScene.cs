@@ -140,13 +140,21 @@ public class GameScene
 	/// </summary>
 	public static void Tap(Transform target)
 	{
-		Vector3 p = (target.position - Camera.main.transform.position) / (2f * Camera.main.orthographicSize) * Screen.height;
 		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
 		{
-			Input.SetTouches(new Touch { fingerId = 1, position = new Vector2(Screen.width / 2f + p.x, Screen.height / 2f + p.y), phase = phase });
+			Input.SetTouches(new Touch { fingerId = 1, position = ScreenOf(target), phase = phase });
 			Host.Step();
 		}
 		Input.SetTouches();
+	}
+
+	/// <summary>
+	/// Where an object is on the screen, in pixels.
+	/// </summary>
+	public static Vector2 ScreenOf(Transform t)
+	{
+		float unitsPerPixel = 2f * Camera.main.orthographicSize / Screen.height;
+		return new Vector2(Screen.width * 0.5f + t.position.x / unitsPerPixel, Screen.height * 0.5f + t.position.y / unitsPerPixel);
 	}
 
 	private static T AddState<T>(GameObject flow, string id) where T : GameFlowState

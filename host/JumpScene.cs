@@ -57,8 +57,7 @@ public static class JumpScene
 			Input.SetTouches();
 			if (down || id == eJumpStateId.IN_AIR_STATE && next < times.Length && air >= float.Parse(times[next], CultureInfo.InvariantCulture))
 			{
-				Vector3 p = jump.m_FlipButton.transform.position / (2f * Camera.main.orthographicSize) * Screen.height;
-				Input.SetTouches(new Touch { fingerId = 1, position = new Vector2(Screen.width / 2f + p.x, Screen.height / 2f + p.y), phase = down ? TouchPhase.Ended : TouchPhase.Began });
+				Input.SetTouches(new Touch { fingerId = 1, position = GameScene.ScreenOf(jump.m_FlipButton.transform), phase = down ? TouchPhase.Ended : TouchPhase.Began });
 				if (!down)
 				{
 					print("tap: jump " + inAir + " at " + air.ToString("0.00", CultureInfo.InvariantCulture) + " s in the air");

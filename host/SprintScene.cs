@@ -251,15 +251,6 @@ public class SprintScene
 	}
 
 	/// <summary>
-	/// Where an object is on the screen, in pixels.
-	/// </summary>
-	public static Vector2 ScreenOf(Transform t)
-	{
-		float unitsPerPixel = 2f * Camera.main.orthographicSize / Screen.height;
-		return new Vector2(Screen.width * 0.5f + t.position.x / unitsPerPixel, Screen.height * 0.5f + t.position.y / unitsPerPixel);
-	}
-
-	/// <summary>
 	/// Plays the race as the player does, frame by frame, until the result screen shows or the time runs out; true
 	/// when it showed.
 	/// </summary>
@@ -288,7 +279,7 @@ public class SprintScene
 				}
 				if (tapDown)
 				{
-					touches.Add(Finger(1, ScreenOf(m_SprintButton.transform), TouchPhase.Ended));
+					touches.Add(Finger(1, GameScene.ScreenOf(m_SprintButton.transform), TouchPhase.Ended));
 					tapDown = false;
 				}
 				else if (rate <= 0f)
@@ -297,7 +288,7 @@ public class SprintScene
 				}
 				else if (raceTime >= nextTap)
 				{
-					touches.Add(Finger(1, ScreenOf(m_SprintButton.transform), TouchPhase.Began));
+					touches.Add(Finger(1, GameScene.ScreenOf(m_SprintButton.transform), TouchPhase.Began));
 					tapDown = true;
 					nextTap += 1f / rate;
 				}
@@ -311,12 +302,12 @@ public class SprintScene
 				boostShown = shown;
 				if (boostDown)
 				{
-					touches.Add(Finger(2, ScreenOf(m_BoostButton.transform), TouchPhase.Ended));
+					touches.Add(Finger(2, GameScene.ScreenOf(m_BoostButton.transform), TouchPhase.Ended));
 					boostDown = false;
 				}
 				else if (shown && showing < player.m_Boosts.Length && player.m_Boosts[showing] == 'y' && raceTime - shownAt >= 0.3f && raceTime - shownAt < 0.3f + Host.FRAME)
 				{
-					touches.Add(Finger(2, ScreenOf(m_BoostButton.transform), TouchPhase.Began));
+					touches.Add(Finger(2, GameScene.ScreenOf(m_BoostButton.transform), TouchPhase.Began));
 					boostDown = true;
 				}
 
