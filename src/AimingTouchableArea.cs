@@ -92,7 +92,7 @@ public class AimingTouchableArea : Subject, ITouchable {
 		if( m_MivilinCollider.bounds.Contains(point) &&
 		    m_TouchableComponent.getTouchHandler().m_claimedTouches.Count <= 1)
 		{	
-			m_AimingData.m_AimingState = eAimingState.START;
+			m_AimingData = new AimingData(eAimingState.START, Vector3.zero, 0);
 			NotifyObservers(m_AimingData);
 			return true;
 		}
@@ -112,7 +112,7 @@ public class AimingTouchableArea : Subject, ITouchable {
 	
 	public void OnTouchEnded(TouchEvent evt) {
 		// FIRE reuses the last AIMING direction and magnitude; a touch that never moved fires with
-		// the START values.
+		// the START values, no direction and no length.
 		m_AimingData.m_AimingState = eAimingState.FIRE;
 		NotifyObservers(m_AimingData);
 	}

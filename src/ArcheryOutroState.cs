@@ -21,6 +21,7 @@ public class ArcheryOutroState : ArcheryState
     public override void OnBegin ()
     {
         base.OnBegin ();
+        m_CurrentWaitingTime = 0;
 
         // If score animations were still playing when the last arrow landed, the sequence waits
         // for UpdateState to see them finish.

@@ -98,7 +98,7 @@ public class ArcheryTarget : MonoBehaviour {
 
         float radius = Random.Range(minRadius, maxRadius);
 
-        float bottomLenght = Mathf.Abs(m_Rings[scoreLevel].m_TopAnchor.position.y - m_Rings[scoreLevel].m_BottomAnchor.position.y) / 2;
+        float bottomLenght = 0.9f * Mathf.Abs(m_Rings[scoreLevel].m_TopAnchor.position.y - m_Rings[scoreLevel].m_BottomAnchor.position.y) / 2;
         radius *= bottomLenght/length;
         if (!aboveBullseye) {
             radius = -radius;

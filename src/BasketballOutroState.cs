@@ -20,6 +20,7 @@ public class BasketballOutroState : BasketballState
     public override void OnBegin()
     {
         base.OnBegin();
+        m_CurrentWaitingTime = 0;
 
         // If the context is still waiting to outro, the sequence is deferred to UpdateState until
         // the animated score queue is empty.

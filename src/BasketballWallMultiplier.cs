@@ -9,10 +9,10 @@ public class BasketballWallMultiplier : BasketballColliderBase
 		if (base.OnCollisionEnter(col))
 		{
 			BasketballSwipeDetector ball = col.gameObject.GetComponent<BasketballSwipeDetector>();
-			// Falling means y velocity below zero; isAboveTarget is true when the ball is below
+			// Falling means y velocity below zero; isAboveTarget is true when the ball is above
 			// the target height.
 			var isFalling = ball.gameObject.rigidbody.velocity.y < 0;
-			var isAboveTarget = ball.transform.position.y < ball.m_Target.transform.position.y;
+			var isAboveTarget = ball.transform.position.y > ball.m_Target.transform.position.y;
 			
 			if(!isFalling || !isAboveTarget)
 			{

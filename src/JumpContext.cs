@@ -206,6 +206,7 @@ public class JumpContext : ActivityContext
 		};
 
 		m_IsVOTimerStarted = false;
+		m_InactivityVOTimer.StartTime = HINT_INACTIVITY_TIME_SHORT;
 
 		m_CanPlayConsecutiveVO = true;
 		

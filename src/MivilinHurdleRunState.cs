@@ -74,7 +74,7 @@ public class MivilinHurdleRunState : MivilinHurdleState
 		else if(speedRatio > 1f)
 		{
 			// Super run.
-			if(m_MivilinHurdleContext.m_MivilinPuppet.animation.clip.name != "super sprint")
+			if(!m_MivilinHurdleContext.m_MivilinPuppet.animation.IsPlaying("super sprint"))
 			{
 				m_MivilinHurdleContext.m_MivilinPuppet.animation.CrossFade("super sprint", 0.1f);	
 			}
@@ -82,7 +82,7 @@ public class MivilinHurdleRunState : MivilinHurdleState
 		}
 		else
 		{
-			if(m_MivilinHurdleContext.m_MivilinPuppet.animation.clip.name != "run_cycle")
+			if(!m_MivilinHurdleContext.m_MivilinPuppet.animation.IsPlaying("run_cycle"))
 			{
 				m_MivilinHurdleContext.m_MivilinPuppet.animation.CrossFade("run_cycle", 0.1f);	
 			}

@@ -55,8 +55,9 @@ public class SkiPuppet : Subject
 		if (animation.IsPlaying(START_ANIMATION_NAME))
 		{
 			m_AccelerationAnimationSpeedMultiplier *= SPEED_MULTIPLIER_GAIN_RATE;
+			m_AccelerationAnimationSpeedMultiplier = Mathf.Min(m_AccelerationAnimationSpeedMultiplier, MAX_SPEED_MULTIPLIER);
 
-			animation[START_ANIMATION_NAME].normalizedSpeed *= m_AccelerationAnimationSpeedMultiplier;
+			animation[START_ANIMATION_NAME].normalizedSpeed = playbackSpeed * m_AccelerationAnimationSpeedMultiplier;
 		}
 		// Playing Acceleration animation with increased playback speed
 		else

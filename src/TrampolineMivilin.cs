@@ -183,8 +183,9 @@ public class TrampolineMivilin : Subject
         {
             animation.CrossFade(BAD_JUMP_ANIMATION_NAME);
             audio.Stop();
-            // A bad jump cancels the flip without notifying observers; a queued flip stays set.
+            // A bad jump cancels the flip and any queued one without notifying observers.
             m_IsFlipping = false;
+            m_HasFlipQueued = false;
         }
     }
 

@@ -52,6 +52,17 @@ public class ArcheryTests
 	}
 
 	[Fact]
+	public void ATapThatDoesNotPullAfterAShotFiresNothing()
+	{
+		ArcheryContext archery = ArcheryScene.Play(Path.GetTempFileName(), new[] { "40:7" });
+		GameScene.Tap(archery.Mivilin.transform);
+		Host.Run(1f);
+
+		Assert.Equal(1, archery.m_NumberArrowsThrown);
+		Assert.IsType<ArcheryAimingState>(archery.CurrentState);
+	}
+
+	[Fact]
 	public void AllTrophiesWonPlaysForTheLeaderboard()
 	{
 		ArcheryContext archery = PlayFromSave("Trophy.ARCHERY=GOLD");

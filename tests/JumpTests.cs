@@ -21,4 +21,15 @@ public class JumpTests
 		Assert.True(jump.m_GameTimer.IsDone);
 		Assert.Equal(16f, GameScene.s_Result[GameConfig.StateData.FIELD_LEADERBOARD_SCORE]);
 	}
+
+	[Fact]
+	public void AFlipQueuedWhenTheLandingGoesBadIsDropped()
+	{
+		GameScene.StartWorld(Path.GetTempFileName());
+		// Jump 1 queues a fourth flip in the last moments of the third, then lands still flipping; jump 2 flips once.
+		List<string> log = JumpScene.Play(JumpScene.Open(), new[] { "0.3,0.9,1.7,2.45", "0.3" });
+
+		Assert.Contains("landing: jump 1 bad (still flipping), flips 2, streak 0", log);
+		Assert.Contains("landing: jump 2 good, flips 1, streak 1", log);
+	}
 }

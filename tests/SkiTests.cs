@@ -31,4 +31,13 @@ public class SkiTests
 		Assert.InRange(distance, expected - 0.01f, expected + velocity.x * Host.FRAME);
 		Assert.InRange(Jump(4.4f, out ski), 20f, distance - 3f);
 	}
+
+	[Fact]
+	public void PressesDuringThePushOffAtMostDoubleItsSpeed()
+	{
+		// The push off, then four presses while its animation plays.
+		SkiContext ski = SkiScene.Play(new List<float> { 0.2f, 0.25f, 0.3f, 0.35f, 0.4f }, 0f, Path.GetTempFileName());
+
+		Assert.InRange(ski.m_SkiPuppet.animation["ski_start"].normalizedSpeed, 1f, 2f);
+	}
 }
