@@ -95,11 +95,14 @@ public class ActivityManager : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Clears the static reference even if this object was not the instance.
+	/// Clears the static reference only when this object is the instance.
 	/// </summary>
 	private void OnDestroy()
 	{
-		m_Instance = null;
+		if( m_Instance == this )
+		{
+			m_Instance = null;
+		}
 	}
 	
 	public string GetCurrentActivityTriggerAction()

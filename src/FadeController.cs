@@ -54,7 +54,10 @@ public class FadeController : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		m_Instance = null;
+		if (m_Instance == this)
+		{
+			m_Instance = null;
+		}
 	}
 
 	/// <summary>

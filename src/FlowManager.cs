@@ -104,7 +104,10 @@ public class FlowManager : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		m_Instance = null;
+		if (m_Instance == this)
+		{
+			m_Instance = null;
+		}
 	}
 
 	/// <summary>

@@ -196,6 +196,7 @@ public class GameFlowPlayState : GameFlowState
         {
             m_GameFlowContext.m_CurrentActivityMode = ActivityManager.Instance.GetCurrentActivityMode();
             m_GameFlowContext.m_FinalScore = ActivityManager.Instance.CurrentScore;
+            m_GameFlowContext.m_NewLeaderboardPosition = -1;
 			
             if (m_GameFlowContext.m_CurrentActivityMode == GameEnums.eActivityMode.BEAT_LEADERBOARD)
             {

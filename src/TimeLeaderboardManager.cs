@@ -89,9 +89,8 @@ public class TimeLeaderboardManager : MonoBehaviour
         }
         else
         {
-            // With a target of zero every later frame counts as past it, so the lookup and
-            // animation run again on each frame.
-            m_TimeToBeat = 0.0f;
+            // Off the board there is no time left to pass, so the lookup and animation stop.
+            m_TimeToBeat = float.MaxValue;
             m_TimeToBeatText.text = string.Empty;
         }
     }

@@ -29,6 +29,17 @@ public class DataTests
 	}
 
 	[Fact]
+	public void ASecondActivityManagerDestroyedLeavesTheFirstInPlace()
+	{
+		Host.Reset();
+		ActivityManager.Instance.CurrentActivity = GameEnums.eActivity.SKI;
+		Object.Destroy(new GameObject("ActivityManager").AddComponent<ActivityManager>().gameObject);
+		Host.Step();
+
+		Assert.Equal(GameEnums.eActivity.SKI, ActivityManager.Instance.CurrentActivity);
+	}
+
+	[Fact]
 	public void TrophiesAndLeaderboardRankScoresHighAndTimesLow()
 	{
 		UseSave("BestScore.SPRINT=6.2");
