@@ -72,6 +72,8 @@ public class StoreScrollItemController : ScrollItemController
                 }
             }
         }
+        // The list follows the scene's new order, so a later ReOrderPacks swaps with the pack now first.
+        OrderedPackList = new List<PackController>(orderedPacks);
     }
 
     private int GetNextLockedPackPosition(PackController[] orderedPacks, int currentIndex)
@@ -79,10 +81,10 @@ public class StoreScrollItemController : ScrollItemController
         int retVal = -1;
 
         // The search starts at currentIndex, but the caller only calls it with unlocked packs, so
-        // that index itself never matches.
+        // that index itself never matches. The unlock-all pack is never a target, so it never moves.
         for (int iOrder = currentIndex; iOrder < orderedPacks.Length; iOrder++)
         {
-            if (!orderedPacks[iOrder].Pack.IsUnlocked)
+            if (!orderedPacks[iOrder].Pack.IsUnlocked && !orderedPacks[iOrder].name.Equals((string)PackDefinitionData.UNLOCK_ALL))
             {
                 return iOrder;
             }

@@ -59,4 +59,24 @@ public class StoreTests
 		Assert.Equal(!firstSide, first.m_ButtonOnLeft);
 		Assert.True(ski.m_ButtonOnLeft == ski.m_Button.localPosition.x < 0f);
 	}
+
+	[Fact]
+	public void BoughtPacksMoveBackPastLockedOnesButTheUnlockAllPackStays()
+	{
+		GameScene.StartWorld(Save());
+		InAppStore.Instance.RecordPurchase("ARCHERY_PACK");
+		StoreScrollItemController store = StoreScene.Build();
+		store.ReOrderPacks("ARCHERY_PACK");
+		PackController unlockAll = store.OrderedPackList[1];
+		PackController ski = store.OrderedPackList.Find(p => p.name == "SKI_PACK");
+
+		store.ReOrderActivePacks();
+		Assert.Same(store.transform.GetChild(1), unlockAll.transform.parent);
+		Assert.Same(store.transform.GetChild(6), store.OrderedPackList[6].transform.parent);
+		Assert.Equal("ARCHERY_PACK", store.OrderedPackList[6].name);
+
+		// The next reorder swaps with the pack first on the list, which is first in the scene too.
+		store.ReOrderPacks("SKI_PACK");
+		Assert.Same(store.transform.GetChild(0), ski.transform.parent);
+	}
 }
