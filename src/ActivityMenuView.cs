@@ -127,7 +127,7 @@ public class ActivityMenuView : View
             }
             else if(args is GameEnums.eCharacter)
             {
-                GameEnums.eCharacter mivilin = (GameEnums.eCharacter)((int)args);
+                GameEnums.eCharacter mivilin = (GameEnums.eCharacter)args;
                 if (TrophiesConfig.Instance.IsCharacterUnlocked(mivilin))
                 {
                     m_MivilinPanel.Mivilin = mivilin;

@@ -8,7 +8,7 @@ public class ActivityView : View
 	{
 		base.OnViewLoaded(parameters);
 		// Every activity view starts its game flow in the loading state as soon as it loads.
-		m_GameFlowContext.SetCurrentState( (string) eGameFlowStateId.LOADING_STATE );
+		m_GameFlowContext.SetCurrentState( eGameFlowStateId.LOADING_STATE );
 		
 		//this will be true if the player returned to this activity
 		if(ActivityManager.Instance.HasFailedActivity)

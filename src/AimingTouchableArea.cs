@@ -84,7 +84,7 @@ public class AimingTouchableArea : Subject, ITouchable {
 	
 	public bool OnTouchBegan(TouchEvent evt) {
 		//Determine if the touch began near the MivilinSprite
-		m_TouchDownPosition = Camera.main.ScreenToWorldPoint((Vector3)evt.position);
+		m_TouchDownPosition = Camera.main.ScreenToWorldPoint(evt.position);
 		Vector3 point = m_TouchDownPosition;
 		point.z = m_MivilinCollider.transform.position.z;
 		// A drag only starts inside the Mivilin collider, with z matched so only x and y are
@@ -100,7 +100,7 @@ public class AimingTouchableArea : Subject, ITouchable {
 	}
 	
 	public void OnTouchMoved(TouchEvent evt) {
-		m_CurrentMovePosition = Camera.main.ScreenToWorldPoint((Vector3)evt.position);
+		m_CurrentMovePosition = Camera.main.ScreenToWorldPoint(evt.position);
 		// The direction runs from the current finger position back to the touch-down point, so
 		// pulling left gives a positive x.
 		Vector3 direction = m_TouchDownPosition - m_CurrentMovePosition;

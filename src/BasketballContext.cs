@@ -212,8 +212,8 @@ public class BasketballContext : ActivityContext
 	{
 		// The recharge speed drives the tween durations of racked balls and the hand animation
 		// timing.
-		m_RechargeSpeed = (float)ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, RECHARGE_SPEED_KEY);
-		m_MinRechargeSpeed = (float)ActivityAbilities.Instance.GetAbilityValue(GameEnums.eActivity.BASKETBALL, GameEnums.eSkillName.SPEED, 5, RECHARGE_SPEED_KEY);
+		m_RechargeSpeed = ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, RECHARGE_SPEED_KEY);
+		m_MinRechargeSpeed = ActivityAbilities.Instance.GetAbilityValue(GameEnums.eActivity.BASKETBALL, GameEnums.eSkillName.SPEED, 5, RECHARGE_SPEED_KEY);
 		m_MivilinDexteritySkill = CharacterSkills.Instance.GetCharacterSkills(ActivityManager.Instance.CurrentCharacter).m_Data[GameEnums.eSkillName.AGILITY];
 		m_CurrentBall.m_DexteritySkillLevel = m_MivilinDexteritySkill;
 		m_CurrentBall.RegisterObserver(this);
@@ -266,7 +266,7 @@ public class BasketballContext : ActivityContext
 			AnimatedScoreManager.Instance.PlayAnimatedScore(
 				score,
 				AnimatedFont.eAnimatedFontSize.MEDIUM,
-				((BasketballSwipeDetector)subject).transform.position,
+				ballSwipeDetector.transform.position,
 				false,
 				AnimatedScoreManager.eAnimatedFontColor.BLUE,
 				false);

@@ -177,7 +177,7 @@ public class JumpContext : ActivityContext
 	{
 		base.BeginLoadingState();
 		
-		SetCurrentState((string)eJumpStateId.LOADING_STATE);
+		SetCurrentState(eJumpStateId.LOADING_STATE);
 	}
 
 	public override void Initialize()
@@ -386,9 +386,9 @@ public class JumpContext : ActivityContext
 	
 	private void InitializeActivityAbilities()
 	{
-		m_NormalHeight = (float)ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.JUMP, NORMAL_HEIGHT_KEY);
-		m_TopHeight = (float)ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.JUMP, TOP_HEIGHT_KEY);
-		m_FlipsPerSecond = (float)ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.AGILITY, FLIP_SPEED_KEY);
+		m_NormalHeight = ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.JUMP, NORMAL_HEIGHT_KEY);
+		m_TopHeight = ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.JUMP, TOP_HEIGHT_KEY);
+		m_FlipsPerSecond = ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.AGILITY, FLIP_SPEED_KEY);
 	}
 
 	protected override void RefreshControls()

@@ -14,7 +14,7 @@ public class JumpCountdownState : JumpState
 	
 	public override string GetNextStateId()
 	{
-		return (string)eJumpStateId.START_STATE;
+		return eJumpStateId.START_STATE;
 	}
 
 	#region Observer functions

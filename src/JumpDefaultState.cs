@@ -44,6 +44,6 @@ public class JumpDefaultState : JumpState
 
 	public override string GetNextStateId()
 	{
-		return (string)eJumpStateId.OUTRO_STATE;
+		return eJumpStateId.OUTRO_STATE;
 	}
 }

@@ -78,7 +78,7 @@ public class JumpEndState : JumpState
 	
 	public override string GetNextStateId()
 	{
-		return (string)eJumpStateId.OUTRO_STATE;
+		return eJumpStateId.OUTRO_STATE;
 	}
 	
 	#region Observer Functions

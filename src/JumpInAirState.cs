@@ -66,7 +66,7 @@ public class JumpInAirState : JumpState
 	
 	public override string GetNextStateId()
 	{
-		return (string)eJumpStateId.JUMP_STATE;
+		return eJumpStateId.JUMP_STATE;
 	}
 	
 	#endregion

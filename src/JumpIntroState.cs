@@ -47,7 +47,7 @@ public class JumpIntroState : JumpState
 	
 	public override string GetNextStateId()
 	{
-		return (string)eJumpStateId.START_STATE;
+		return eJumpStateId.START_STATE;
 	}
 	
 	#endregion

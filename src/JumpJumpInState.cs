@@ -63,6 +63,6 @@ public class JumpJumpInState : JumpState
 	
 	public override string GetNextStateId()
 	{
-		return (string)eJumpStateId.JUMP_STATE;
+		return eJumpStateId.JUMP_STATE;
 	}
 }

@@ -137,10 +137,10 @@ public class JumpJumpState : JumpState
 		// The final landing after time runs out leads to the end state.
 		if(m_JumpContext.m_GameTimer.IsDone)
 		{
-			return (string)eJumpStateId.END_STATE;
+			return eJumpStateId.END_STATE;
 		}
 
-		return (string)eJumpStateId.IN_AIR_STATE;
+		return eJumpStateId.IN_AIR_STATE;
 	}
 
 	#region Observer Functions

@@ -65,9 +65,9 @@ public class SprintIntroState : SprintState
 
     private void InitializeActivityAbilities()
     {
-        m_SprintContext.m_MivilinHurdleContext.MivilinMinSpeed = (float)ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, NORMAL_SPEED_ABILITY_KEY);
-        m_SprintContext.m_MivilinHurdleContext.MivilinMaxSpeed = (float)ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, FULL_SPEED_ABILITY_KEY);
-        m_SprintContext.m_MivilinHurdleContext.MaxBoost = (float)ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, MAX_BOOST_ABILITY_KEY);
+        m_SprintContext.m_MivilinHurdleContext.MivilinMinSpeed = ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, NORMAL_SPEED_ABILITY_KEY);
+        m_SprintContext.m_MivilinHurdleContext.MivilinMaxSpeed = ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, FULL_SPEED_ABILITY_KEY);
+        m_SprintContext.m_MivilinHurdleContext.MaxBoost = ActivityAbilities.Instance.GetCurrentAbilityValue(GameEnums.eSkillName.SPEED, MAX_BOOST_ABILITY_KEY);
 
         // Every character except HEFTY has its tap ratio clamped.
         m_SprintContext.m_MivilinHurdleContext.m_TapRatio.ClampTapRatio = ActivityManager.Instance.CurrentCharacter != GameEnums.eCharacter.HEFTY;

@@ -61,7 +61,7 @@ public class StoreScrollItemController : ScrollItemController
             PackController currentPack = orderedPacks[iPack];
             // The unlock-all pack is never moved, and only unlocked packs move back to make room
             // for locked ones.
-            if (currentPack != null && !currentPack.name.Equals((string)PackDefinitionData.UNLOCK_ALL) && currentPack.Pack.IsUnlocked)
+            if (currentPack != null && !currentPack.name.Equals(PackDefinitionData.UNLOCK_ALL) && currentPack.Pack.IsUnlocked)
             {
                 int nextPosition = GetNextLockedPackPosition(orderedPacks, iPack);
                 if (nextPosition != -1)
@@ -84,7 +84,7 @@ public class StoreScrollItemController : ScrollItemController
         // that index itself never matches. The unlock-all pack is never a target, so it never moves.
         for (int iOrder = currentIndex; iOrder < orderedPacks.Length; iOrder++)
         {
-            if (!orderedPacks[iOrder].Pack.IsUnlocked && !orderedPacks[iOrder].name.Equals((string)PackDefinitionData.UNLOCK_ALL))
+            if (!orderedPacks[iOrder].Pack.IsUnlocked && !orderedPacks[iOrder].name.Equals(PackDefinitionData.UNLOCK_ALL))
             {
                 return iOrder;
             }
