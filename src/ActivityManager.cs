@@ -167,7 +167,7 @@ public class ActivityManager : MonoBehaviour
 		}
 		else if(Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.BEAT_LEADERBOARD &&
 				LeaderboardConfig.Instance.WillMakeLeaderBoard(Instance.CurrentActivity, 
-				Instance.CurrentScore, 10))
+				Instance.CurrentScore, LeaderboardConfig.BOARD_SIZE))
 		{
 			winning = true;
 		}

@@ -15,9 +15,9 @@ public class ArcheryAimingState : ArcheryState
 	/// </summary>
 	private Timer m_InactivityVOTimer = new Timer(HINT_INACTIVITY_TIME_SHORT);
 	
-	private Timer m_BendingHintTimer = new Timer(3f);
+	private Timer m_BendingHintTimer = new Timer(BEGIN_BENDING_HINT_TIMER);
 	
-	private Timer m_MoveUpDownHintTimer = new Timer(1f);
+	private Timer m_MoveUpDownHintTimer = new Timer(BEGIN_MOVE_UP_DOWN_HINT_TIMER);
 	
     /// <summary>
     /// Each frame the arm eases toward the target angle by deltaTime / 0.15, so it settles in about
@@ -99,7 +99,7 @@ public class ArcheryAimingState : ArcheryState
         m_ArcheryContext.Mivilin.animation["Start"].normalizedTime = 0;
         m_ArcheryContext.Mivilin.animation["Start"].speed = 1;
         m_AimingDragTouchArea.gameObject.SetActive(true);
-		m_BendingHintTimer.Start(3f);
+		m_BendingHintTimer.Start(BEGIN_BENDING_HINT_TIMER);
 		ResetAim();
 
         m_InactivityVOTimer.IsHandlingPauseManager = true;

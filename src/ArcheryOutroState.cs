@@ -70,11 +70,11 @@ public class ArcheryOutroState : ArcheryState
         //play right animation
         if (ActivityManager.Instance.IsWinningTrophyOrLeaderboard()) {
             m_ArcheryContext.Mivilin.animation.Play ("payoff_win");
-            AudioManager.Instance.PlaySFX("SGAMES_IG_SFX_SportEventFinish", false, 0);
+            AudioManager.Instance.PlaySFX(ActivityContext.m_OutroMusicWin, false, 0);
         } else {
             m_ArcheryContext.Mivilin.animation.Play ("payoff_lose");
             VOController.Instance.PlayShuffledVO( VOConstants.PLAYER_FAILS );
-            AudioManager.Instance.PlaySFX("SGAMES_IG_SFX_MivilinLoseAnimation", false, 0);
+            AudioManager.Instance.PlaySFX(ActivityContext.m_OutroMusicLose, false, 0);
         }
         
         // The handler clears itself so it fires only once even if the timer is started again.

@@ -58,7 +58,7 @@ public class ArcheryTargetHitState : ArcheryState {
     {
         // Ten arrows end the game. If score animations are still running the outro is told to wait
         // for them.
-        if (m_ArcheryContext.m_NumberArrowsThrown >= 10) {
+        if (m_ArcheryContext.m_NumberArrowsThrown >= ArcheryContext.MAX_ARROW) {
             m_ArcheryContext.WaitingToOutro = !AnimatedScoreManager.Instance.IsEmpty;
             
             return eArcheryStateId.OUTRO_STATE;

@@ -44,7 +44,7 @@ public class BasketballClock : MonoBehaviour
 		m_MilliOnes.SwitchSprite(DIGIT_SPRITE_NAMES[onesMillis]);
 		
 		// Flash when we get to the last few seconds.
-		if (time < 5)
+		if (time < EXPIRE_WARNING_TIME)
 		{
 			// Play the expire sfx only when the second time changes, and only
 			// until we hit < 1 time remaining.

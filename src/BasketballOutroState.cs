@@ -97,7 +97,7 @@ public class BasketballOutroState : BasketballState
             m_BasketballContext.m_Hand.PlayWinAnimation();
 
             // Play SFX Sport Event Finish
-			AudioManager.Instance.PlaySFX("SGAMES_IG_SFX_SportEventFinish", false, 0f);
+			AudioManager.Instance.PlaySFX(ActivityContext.m_OutroMusicWin, false, 0f);
         }
         else
         {
@@ -107,7 +107,7 @@ public class BasketballOutroState : BasketballState
             VOController.Instance.PlayShuffledVO(VOConstants.PLAYER_FAILS);
 
             // Play SFX MivilinLosesAnimation
-			AudioManager.Instance.PlaySFX("SGAMES_IG_SFX_MivilinLoseAnimation", false, 0f);
+			AudioManager.Instance.PlaySFX(ActivityContext.m_OutroMusicLose, false, 0f);
         }
 
         // A ball still held kinematic is released straight up at 20 units per second with no drag

@@ -256,9 +256,9 @@ public class BasketballSwipeDetector : SubjectObserver, ITouchable
 		// Calculation fit for the physics library, which is using real world values, 8 ft 4 inch hoop
 		// http://en.wikipedia.org/wiki/Backboard -> 4ft from floor to hoop
 		Vector3 velocity = PhysicsController.GetVelocityForJump(startPos, TRAJECTORY_ARC_HEIGHT, targetPosition);
-		// The solved velocity is scaled by 100 and its x copied back into z to return from the 2D
+		// The solved velocity is scaled to world units and its x copied back into z to return from the 2D
 		// plane to depth.
-		velocity *= DESTROY_DEPTH_THRESHOLD;
+		velocity *= PhysicsController.WORLD_UNITS_PER_METER;
 		velocity.z = velocity.x;
 		
 		// Calculate X based off ratio

@@ -117,8 +117,8 @@ public class GameFlowPlayState : GameFlowState
                         // Debug value: twice the top score minus the second, e.g. 100 and 80 give
                         // 120, above first place.
                         ActivityManager.Instance.CurrentScore = 
-                            (2 * LeaderboardConfig.Instance.GetScores(ActivityManager.Instance.CurrentActivity, 10)[0].m_Score) -
-                            LeaderboardConfig.Instance.GetScores(ActivityManager.Instance.CurrentActivity, 10)[1].m_Score;
+                            (2 * LeaderboardConfig.Instance.GetScores(ActivityManager.Instance.CurrentActivity, LeaderboardConfig.BOARD_SIZE)[0].m_Score) -
+                            LeaderboardConfig.Instance.GetScores(ActivityManager.Instance.CurrentActivity, LeaderboardConfig.BOARD_SIZE)[1].m_Score;
 				        OnActivityCompleted();
 				        break;
                     case UIDebugBar.GAMEOVER_BUTTON_ID:
@@ -200,7 +200,7 @@ public class GameFlowPlayState : GameFlowState
 			
             if (m_GameFlowContext.m_CurrentActivityMode == GameEnums.eActivityMode.BEAT_LEADERBOARD)
             {
-                if (LeaderboardConfig.Instance.WillMakeLeaderBoard(ActivityManager.Instance.CurrentActivity, m_GameFlowContext.m_FinalScore, 10) == true)
+                if (LeaderboardConfig.Instance.WillMakeLeaderBoard(ActivityManager.Instance.CurrentActivity, m_GameFlowContext.m_FinalScore, LeaderboardConfig.BOARD_SIZE) == true)
                 {
                     m_GameFlowContext.m_NewLeaderboardPosition = 
                         LeaderboardConfig.Instance.GetNewPosition(ActivityManager.Instance.CurrentActivity, m_GameFlowContext.m_FinalScore);

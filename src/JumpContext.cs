@@ -509,7 +509,7 @@ public class JumpContext : ActivityContext
 		
 		if(subject is TrampolineMivilin)
 		{
-			if((int)args == 1)
+			if((int)args == (int)TrampolineMivilin.eNotifyEvents.FLIP_COMPLETED)
 			{
 				HandleSuccessfulFlip();
 			}

@@ -94,11 +94,11 @@ public class JumpEndState : JumpState
 
 	    if(subject is TrampolineMivilin)
 		{
-			if((int)args == 4)
+			if((int)args == (int)TrampolineMivilin.eNotifyEvents.ON_JUMP_OUT_COMPLETE)
 			{
 				m_IsDone = true;
 			}
-	        else if((int)args == 3)
+	        else if((int)args == (int)TrampolineMivilin.eNotifyEvents.ON_JUMP_EXPAND)
 			{
 			 	m_JumpContext.m_StartPlatformAnimation[m_JumpContext.m_StartPlatformAnimation.clip.name].normalizedSpeed = -3f;
             }

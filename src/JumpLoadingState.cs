@@ -18,7 +18,7 @@ public class JumpLoadingState : JumpState
 		m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
 
 		// Passes the largest streak key from the bonus table, 6, as the mushroom's top level.
-		m_JumpContext.m_TrampolineMushroom.Init(m_JumpContext.SUCCESSFUL_JUMPS_BONUS.Keys[m_JumpContext.SUCCESSFUL_JUMPS_BONUS.Count - 1], 1, m_JumpContext.m_GameTimer);
+		m_JumpContext.m_TrampolineMushroom.Init(m_JumpContext.SUCCESSFUL_JUMPS_BONUS.Keys[m_JumpContext.SUCCESSFUL_JUMPS_BONUS.Count - 1], JumpContext.INITIAL_CONSECUTIVE_GOOD_JUMPS, m_JumpContext.m_GameTimer);
 
 		m_IsDone = true;
 	}

@@ -53,14 +53,14 @@ public class JumpOutroState : JumpState
         {
             m_JumpContext.m_TrampolineMivilin.PlayWinAnimation();
             m_DelayBeforeEnd.Start(WIN_DELAY_BEFORE_END);
-            AudioManager.Instance.PlaySFX("SGAMES_IG_SFX_SportEventFinish");
+            AudioManager.Instance.PlaySFX(ActivityContext.m_OutroMusicWin);
         }
         else
         {
             m_JumpContext.m_TrampolineMivilin.PlayLoseAnimation();
             m_DelayBeforeEnd.Start(LOSE_DELAY_BEFORE_END);
             VOController.Instance.PlayShuffledVO(VOConstants.PLAYER_FAILS);
-            AudioManager.Instance.PlaySFX("SGAMES_IG_SFX_MivilinLoseAnimation");
+            AudioManager.Instance.PlaySFX(ActivityContext.m_OutroMusicLose);
         }
 
         // Music stops on both outcomes, after the outcome-specific sound has been started.
@@ -80,7 +80,7 @@ public class JumpOutroState : JumpState
         m_JumpContext.m_OnActivityCompleted(false, false, false);
 
         // Turns off any loop sfx that the user may have
-        AudioManager.Instance.StopLoopingSFX( "JUMPLOOP", true );
+        AudioManager.Instance.StopLoopingSFX( JumpContext.AMBIENT_LOOP_TAG, true );
     }
 
     public override void UpdateState()

@@ -9,7 +9,7 @@ public class LeaderboardConfig
 	/// <summary>
 	/// Size of each activity's board.
 	/// </summary>
-	private const int BOARD_SIZE = 10;
+	public const int BOARD_SIZE = 10;
 
 	/// <summary>
 	/// The entries each board starts with.

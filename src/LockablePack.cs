@@ -468,7 +468,7 @@ public class LockablePack : ViewComponent
 
             // Right after returning with a new rank for this activity, the number is hidden,
             // presumably so it can be revealed separately.
-            if (m_Parameters != null && m_Parameters.ContainsKey("NewLeaderboardPosition") && ActivityManager.Instance.CurrentActivity == m_Activity)
+            if (m_Parameters != null && m_Parameters.ContainsKey(GameConfig.StateData.FIELD_NEW_LEADERBOARD_POSITION) && ActivityManager.Instance.CurrentActivity == m_Activity)
             {
                 m_LeaderboardIcon.m_PositionContainer.SetActive(false);
             }
@@ -531,7 +531,7 @@ public class LockablePack : ViewComponent
         GameEnums.eTrophy earnedTrophy = TrophiesConfig.Instance.GetCurrentTrophy(m_Activity);
 
         // If we are currently unlocking this pack, the statue will be updated AFTER the animation, we need to force it for now...
-        if (m_Parameters != null && m_Parameters.ContainsKey("TrophyEarned") && ActivityManager.Instance.CurrentActivity == m_Activity)
+        if (m_Parameters != null && m_Parameters.ContainsKey(GameConfig.StateData.FIELD_TROPHY_EARNED) && ActivityManager.Instance.CurrentActivity == m_Activity)
         {
             // Steps the trophy back one tier so the statue shows the earlier state until the
             // reveal animation plays, e.g. GOLD is shown as SILVER and BRONZE as NONE.

@@ -14,7 +14,7 @@ public class PhysicsController
 	/// <summary>
 	/// World units in a game metre.
 	/// </summary>
-	private const float WORLD_UNITS_PER_METER = 100f;
+	public const float WORLD_UNITS_PER_METER = 100f;
 
 	/// <summary>
 	/// A world length in game metres.

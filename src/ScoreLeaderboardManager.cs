@@ -29,7 +29,7 @@ public class ScoreLeaderboardManager : MonoBehaviour
 
     public void Start()
     {
-        m_Scores = LeaderboardConfig.Instance.GetScores(ActivityManager.Instance.CurrentActivity, 10);
+        m_Scores = LeaderboardConfig.Instance.GetScores(ActivityManager.Instance.CurrentActivity, LeaderboardConfig.BOARD_SIZE);
         // The player starts one place below the last entry, for example rank 11 with ten entries,
         // which is off the board.
         m_CurrentPosition = m_Scores.Count + 1;

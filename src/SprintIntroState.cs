@@ -42,8 +42,8 @@ public class SprintIntroState : SprintState
 
         GenericFunctions.StartTelemetryEvent(ActivityManager.Instance.CurrentActivity);
 
-        // Tag and clip match SprintContext constants; the outro stops it by the tag.
-        AudioManager.Instance.PlayLoopingSFX("SPRINTLOOP", "SGAMES_IG_SFX_MivilinSprint_Ambience_LOOP", AudioManager.Instance.SFXVolume);
+        // The outro stops it by the tag.
+        AudioManager.Instance.PlayLoopingSFX(SprintContext.AMBIENT_LOOP_TAG, SprintContext.AMBIENT_LOOP_SFX, AudioManager.Instance.SFXVolume);
         // Intro does all its work at once and ends on the first update.
         m_IsDone = true;
     }

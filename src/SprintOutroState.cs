@@ -33,13 +33,13 @@ public class SprintOutroState : SprintState {
 
         if (ActivityManager.Instance.IsWinningTrophyOrLeaderboard())
         {
-            AudioManager.Instance.PlaySFX("SGAMES_IG_SFX_SportEventFinish", false, 0f);
+            AudioManager.Instance.PlaySFX(ActivityContext.m_OutroMusicWin, false, 0f);
         }
         else 
         {
             VOController.Instance.PlayShuffledVO(VOConstants.PLAYER_FAILS);
 
-            AudioManager.Instance.PlaySFX("SGAMES_IG_SFX_MivilinLoseAnimation", false, 0f);
+            AudioManager.Instance.PlaySFX(ActivityContext.m_OutroMusicLose, false, 0f);
         }
         AudioManager.Instance.StopMusic();
 

@@ -60,7 +60,7 @@ public class SprintRunState : SprintState
         ActivityManager.Instance.CurrentScore = m_TrackTime.GetTime();
 
         // Track length is in units of 100 world units; e.g. 10 means X past 1000.
-        if (m_SprintContext.m_MivilinHurdleContext.m_MivilinPosition.x > m_SprintContext.TrackLength * 100f)
+        if (m_SprintContext.m_MivilinHurdleContext.m_MivilinPosition.x > m_SprintContext.TrackLength * PhysicsController.WORLD_UNITS_PER_METER)
         {
             m_IsDone = true;
         }

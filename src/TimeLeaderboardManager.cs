@@ -29,7 +29,7 @@ public class TimeLeaderboardManager : MonoBehaviour
 
     public void Start()
     {
-        m_Scores = LeaderboardConfig.Instance.GetScores(ActivityManager.Instance.CurrentActivity, 10); 
+        m_Scores = LeaderboardConfig.Instance.GetScores(ActivityManager.Instance.CurrentActivity, LeaderboardConfig.BOARD_SIZE); 
         m_LastPosition = m_Scores.Count;
 
         // The player starts at first place and drops one rank each time the running time goes past

@@ -41,13 +41,13 @@ public class TrackGenerator : MonoBehaviour
 	/// </summary>
 	public void GenerateTrack(float trackLength)
 	{
-		m_FinishLine.localPosition = new Vector3(trackLength * 100f, 0f, 0f);
+		m_FinishLine.localPosition = new Vector3(trackLength * PhysicsController.WORLD_UNITS_PER_METER, 0f, 0f);
 
 		for (float distance = m_FirstHurdleDistance; m_HurdlePrefabs.Count > 0 && distance < trackLength; distance += m_HurdleSpacing)
 		{
 			Hurdle hurdle = Instantiate(m_HurdlePrefabs[m_Hurdles.Count % m_HurdlePrefabs.Count]);
 			hurdle.transform.parent = transform;
-			hurdle.transform.localPosition = new Vector3(distance * 100f, 0f, 0f);
+			hurdle.transform.localPosition = new Vector3(distance * PhysicsController.WORLD_UNITS_PER_METER, 0f, 0f);
 			m_Hurdles.Add(hurdle);
 		}
 	}

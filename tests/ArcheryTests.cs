@@ -44,7 +44,7 @@ public class ArcheryTests
 		}
 		Assert.InRange(stuck.Length, 1, 9);
 		Assert.Equal(points, ActivityManager.Instance.CurrentScore);
-		Assert.Equal(10, archery.m_NumberArrowsThrown);
+		Assert.Equal(ArcheryContext.MAX_ARROW, archery.m_NumberArrowsThrown);
 		Assert.All(archery.m_ArrowsCounter.m_Arrows, icon => Assert.False(icon.activeSelf));
 		Assert.Equal(points, GameScene.s_Result[GameConfig.StateData.FIELD_LEADERBOARD_SCORE]);
 		Assert.Equal(GameEnums.eActivityMode.WIN_TROPHY, GameScene.s_Result[GameConfig.StateData.FIELD_ACTIVITY_MODE]);
