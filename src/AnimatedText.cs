@@ -38,7 +38,7 @@ public class AnimatedText : AnimatedFont
 		{
 			m_Text.font = localizedFontData.m_LocalizedFont;
 			m_Text.renderer.material.mainTexture = localizedFontData.m_LocalizedFont.material.mainTexture;
-			m_Text.fontSize = (int)localizedFontData.m_LocalizedFontScale;		
+			m_Text.fontSize = (int)localizedFontData.m_LocalizedFontSize;		
 		}
 		else 
 		{

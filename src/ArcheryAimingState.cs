@@ -240,10 +240,10 @@ public class ArcheryAimingState : ArcheryState
 				m_ArcheryContext.m_UncorrectedScoreLevel = m_ArcheryContext.m_Target.GetScoreLevel(
 					m_MivilinArm.transform.position, arrowTrajectory);
 				
-				Vector3 a = m_ArcheryContext.m_Target.transform.position - m_ArcheryContext.m_CurrentBowArrow.transform.position;
+				Vector3 arrowToTarget = m_ArcheryContext.m_Target.transform.position - m_ArcheryContext.m_CurrentBowArrow.transform.position;
 				// Compares slopes from the arrow to the target centre. This assumes both x values
 				// are non-zero and the same sign.
-				m_ArcheryContext.m_CurrentBowArrow.m_AboveBullseye = (arrowTrajectory.y / arrowTrajectory.x > a.y /a.x);
+				m_ArcheryContext.m_CurrentBowArrow.m_AboveBullseye = (arrowTrajectory.y / arrowTrajectory.x > arrowToTarget.y / arrowToTarget.x);
 				
 				//Agility ver.1 skill: agility skill boost allows the arrow to hit the permanent bullseye.
 				//Arrow has to 'go' through the regular bullseye.

@@ -83,10 +83,10 @@ public class ArcheryProjectileState : ArcheryState
         if (m_ArcheryContext.m_PendingArrowScoreLevel != -1) {
             PhysicsController.UpdatePhysicData(m_ArcheryContext.m_CurrentThrownArrow.m_PhysicsData, true, Vector3.zero);
 
-            m_ArcheryContext.m_CurrentThrownArrow.transform.position += m_ArcheryContext.m_CurrentThrownArrow.m_PhysicsData.deltaPositionInMivilinMeter;
+            m_ArcheryContext.m_CurrentThrownArrow.transform.position += m_ArcheryContext.m_CurrentThrownArrow.m_PhysicsData.deltaPositionInWorldUnits;
             // Turns the arrow to face along this frame's motion: up is the motion rotated 90
             // degrees.
-            m_ArcheryContext.m_CurrentThrownArrow.transform.up = new Vector3(-m_ArcheryContext.m_CurrentThrownArrow.m_PhysicsData.deltaPositionInMivilinMeter.normalized.y, m_ArcheryContext.m_CurrentThrownArrow.m_PhysicsData.deltaPositionInMivilinMeter.normalized.x, 0);
+            m_ArcheryContext.m_CurrentThrownArrow.transform.up = new Vector3(-m_ArcheryContext.m_CurrentThrownArrow.m_PhysicsData.deltaPositionInWorldUnits.normalized.y, m_ArcheryContext.m_CurrentThrownArrow.m_PhysicsData.deltaPositionInWorldUnits.normalized.x, 0);
             
             // The target is always to the right, so crossing the landing x means arrival; the
             // arrow is moved back so its tip sits exactly on the point, hiding any overshoot from

@@ -83,23 +83,23 @@ public class ArcheryTarget : MonoBehaviour {
         }
 
         float length = 0.9f * Mathf.Abs(m_Rings[scoreLevel].m_RightAnchor.position.x - m_Rings[scoreLevel].m_LeftAnchor.position.x) / 2;
-        float outerLenght = 0;
+        float innerLength = 0;
         if (scoreLevel < m_Rings.Count - 1)
         {
-             outerLenght = 1.1f * Mathf.Abs(m_Rings[scoreLevel + 1].m_RightAnchor.position.x - m_Rings[scoreLevel + 1].m_LeftAnchor.position.x) / 2;
+             innerLength = 1.1f * Mathf.Abs(m_Rings[scoreLevel + 1].m_RightAnchor.position.x - m_Rings[scoreLevel + 1].m_LeftAnchor.position.x) / 2;
         }
 
         float x = Random.Range (-length, length);
 
         // Clamped to 0 so x beyond the inner ring, or a bullseye with no inner ring, gives a
         // minimum of 0.
-        float minRadius = Mathf.Sqrt(Mathf.Clamp( (outerLenght * outerLenght) - (x*x), 0, (length*length)));
+        float minRadius = Mathf.Sqrt(Mathf.Clamp( (innerLength * innerLength) - (x*x), 0, (length*length)));
         float maxRadius = Mathf.Sqrt((length * length) - (x * x));
 
         float radius = Random.Range(minRadius, maxRadius);
 
-        float bottomLenght = 0.9f * Mathf.Abs(m_Rings[scoreLevel].m_TopAnchor.position.y - m_Rings[scoreLevel].m_BottomAnchor.position.y) / 2;
-        radius *= bottomLenght/length;
+        float halfHeight = 0.9f * Mathf.Abs(m_Rings[scoreLevel].m_TopAnchor.position.y - m_Rings[scoreLevel].m_BottomAnchor.position.y) / 2;
+        radius *= halfHeight/length;
         if (!aboveBullseye) {
             radius = -radius;
         }
@@ -112,20 +112,20 @@ public class ArcheryTarget : MonoBehaviour {
     /// chance of each.
     /// </summary>
     public Vector3 GetRandomMissedDirection(Vector3 startPosition) {
-        float randomSlopeSign = Random.Range(MISSED_RANDOM_SLOPE_LOWER_RANGE, MISSED_RANDOM_SLOPE_UPPER_RANGE);
+        float randomSlopeOffset = Random.Range(MISSED_RANDOM_SLOPE_LOWER_RANGE, MISSED_RANDOM_SLOPE_UPPER_RANGE);
 
         // Vector is pointing to the last ring's bottom anchor
         Vector3 directionVector = Vector3.Normalize(m_Rings[0].m_BottomAnchor.position - startPosition);
 
         // Adding a variation to the direction
-        directionVector.y -= randomSlopeSign;
+        directionVector.y -= randomSlopeOffset;
 
         // If the number is positive, the direction will be to the upper anchor and not below
         bool upperDirection = Mathf.Sign(Random.Range(-1.0f, 1.0f)) > 0;
 
         if (upperDirection) {
             directionVector = Vector3.Normalize(m_Rings[0].m_TopAnchor.position - startPosition);
-            directionVector.y += randomSlopeSign;
+            directionVector.y += randomSlopeOffset;
         }
 
         return directionVector;

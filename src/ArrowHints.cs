@@ -5,10 +5,10 @@ public class ArrowHints : MonoBehaviour {
 	public GameObject m_UpArrow;
 	public GameObject m_DownArrow;
 
-	public void PlayHint(Hurdle.eHurdleType m_HurdleType)
+	public void PlayHint(Hurdle.eHurdleType hurdleType)
 	{
 		// Hurdle types other than jump and slide show no arrow.
-		switch(m_HurdleType)
+		switch(hurdleType)
 		{
 			case Hurdle.eHurdleType.JUMP:
 				m_UpArrow.SetActive(true);

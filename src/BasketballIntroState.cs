@@ -17,13 +17,13 @@ public class BasketballIntroState : BasketballState
 		if(ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.WIN_TROPHY)
 		{
 			// Load the trophy for this activity
-			GameEnums.eTrophy eTrophyToWin = TrophiesConfig.Instance.GetNextTrophy(ActivityManager.Instance.CurrentActivity);
-			float requiredTrophyAmount = TrophiesConfig.Instance.GetTrophyRequirement(ActivityManager.Instance.CurrentActivity, eTrophyToWin);
+			GameEnums.eTrophy trophyToWin = TrophiesConfig.Instance.GetNextTrophy(ActivityManager.Instance.CurrentActivity);
+			float requiredTrophyAmount = TrophiesConfig.Instance.GetTrophyRequirement(ActivityManager.Instance.CurrentActivity, trophyToWin);
 			
 			m_BasketballContext.m_ScoreLeaderboardManager.gameObject.SetActive(false);
 			m_BasketballContext.m_ScoreTrophyManager.gameObject.SetActive(true);
 			m_BasketballContext.m_ScoreTrophyManager.SetScoreToBeat(requiredTrophyAmount);
-			m_BasketballContext.m_ScoreTrophyManager.SetTrophyToWin(eTrophyToWin);
+			m_BasketballContext.m_ScoreTrophyManager.SetTrophyToWin(trophyToWin);
 		}
 		else // Tournament mode
 		{

@@ -73,7 +73,7 @@ public class BasketballSwipeDetector : SubjectObserver, ITouchable
 	
 	private List<BasketballColliderBase.eColliderType> m_CollisionHistory = new List<BasketballColliderBase.eColliderType>();
 
-	private bool m_HasPlayedWallBoundAnimation;
+	private bool m_HasPlayedWallBounceAnimation;
 	
 	private bool m_HasHitWall;
 
@@ -83,10 +83,10 @@ public class BasketballSwipeDetector : SubjectObserver, ITouchable
 	
 	public bool HasPlayedWallBounceAnimation { 
 		get{
-			return m_HasPlayedWallBoundAnimation;
+			return m_HasPlayedWallBounceAnimation;
 		}
 		set{
-			m_HasPlayedWallBoundAnimation = value;
+			m_HasPlayedWallBounceAnimation = value;
 		}
 	}
 	
@@ -350,14 +350,14 @@ public class BasketballSwipeDetector : SubjectObserver, ITouchable
 				// avoid overshoot.
 				if (Mathf.Sign(rigidbody.velocity.x) != Mathf.Sign(destVelocity.x))
 				{
-					float oldStrenth = m_TargetStrength;
+					float oldStrength = m_TargetStrength;
 					
 					// if sign(destVelocity.x) != sign(rigidbody.velocity.x) 
 					// then don't correct by such a large margin as it probably means we will overshoot
 					// Component of velocity in direction of target
 					m_TargetStrength = Vector3.Dot(velocity, destVelocity.normalized);
 					
-					if ((m_TargetStrength - oldStrenth) < (TARGET_STRENGTH_FACTOR * FORCE))
+					if ((m_TargetStrength - oldStrength) < (TARGET_STRENGTH_FACTOR * FORCE))
 					{
 						return;
 					}

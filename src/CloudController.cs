@@ -120,9 +120,9 @@ public class CloudController : Observer
 	{
 		foreach(var cloud in m_SpawnedClouds)
 		{
-			Collider mivilinCollider = cloud.GetComponentInChildren<Collider>();
+			Collider cloudCollider = cloud.GetComponentInChildren<Collider>();
 			
-			if(mivilinCollider.bounds.Contains(m_Mivilin.transform.position)) // Collision detected with mivilin.
+			if(cloudCollider.bounds.Contains(m_Mivilin.transform.position)) // Collision detected with mivilin.
 			{
 				cloud.GetComponentInChildren<BurstableCloud>().OnFlip(); // Trigger effects.	
 			}

@@ -451,7 +451,7 @@ public class JumpContext : ActivityContext
 		if(currentMultiplier > 1 && m_LastMultiplier != currentMultiplier)
 		{
 			AnimatedScoreManager.eAnimatedFontColor animatedFontColor = AnimatedScoreManager.eAnimatedFontColor.BLUE;
-			ParticleSystem particule = m_X2ComboVFX;
+			ParticleSystem comboVFX = m_X2ComboVFX;
 
 			if(currentMultiplier == 2)
 			{
@@ -462,7 +462,7 @@ public class JumpContext : ActivityContext
 				AudioManager.Instance.PlaySFX(m_X3ComboSFX);
 
 				animatedFontColor = AnimatedScoreManager.eAnimatedFontColor.RED;
-				particule = m_X3ComboVFX;
+				comboVFX = m_X3ComboVFX;
 			}
 
 			System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
@@ -477,11 +477,11 @@ public class JumpContext : ActivityContext
 			                                               animatedFontColor,
 			                                               true);
 
-			Vector3 position = m_TrampolineMivilin.transform.position + m_PhysicUpdateData.deltaPositionInMivilinMeter * 2f;
+			Vector3 position = m_TrampolineMivilin.transform.position + m_PhysicUpdateData.deltaPositionInWorldUnits * 2f;
 			position.z += VFX_DEPTH_OFFSET;
 
-			particule.transform.position = position;
-			particule.Play();
+			comboVFX.transform.position = position;
+			comboVFX.Play();
 		}
 
 		// Must be stored after the effect check, which compares against the previous flip's

@@ -39,7 +39,7 @@ public class JumpDefaultState : JumpState
 
 		}
 
-		m_JumpContext.m_ParallaxController.MoveBy(m_PhysicUpdateData.deltaPositionInMivilinMeter);
+		m_JumpContext.m_ParallaxController.MoveBy(m_PhysicUpdateData.deltaPositionInWorldUnits);
 	}
 
 	public override string GetNextStateId()

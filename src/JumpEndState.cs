@@ -31,12 +31,12 @@ public class JumpEndState : JumpState
 		{	
 			PhysicsController.UpdatePhysicData(m_JumpContext.m_PhysicUpdateData, true, Vector3.zero);
 			
-			m_JumpContext.Mivilin.transform.position += m_JumpContext.m_PhysicUpdateData.deltaPositionInMivilinMeter;			
+			m_JumpContext.Mivilin.transform.position += m_JumpContext.m_PhysicUpdateData.deltaPositionInWorldUnits;			
 			
-			Vector3 deltaPositionInMeter = m_JumpContext.m_PhysicUpdateData.deltaPositionInMivilinMeter;
-			deltaPositionInMeter.x = 0; // only scroll the foreground
+			Vector3 deltaMove = m_JumpContext.m_PhysicUpdateData.deltaPositionInWorldUnits;
+			deltaMove.x = 0; // only scroll the foreground
 
-			m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
+			m_JumpContext.m_ParallaxController.MoveBy(deltaMove);
 
 			if(m_JumpContext.Mivilin.transform.position.y < m_JumpContext.m_StartPosition.position.y
 			   && m_JumpContext.m_PhysicUpdateData.velocity.y < 0.0f)
@@ -45,8 +45,8 @@ public class JumpEndState : JumpState
 
 				// Scrolls the backdrop by the overshoot so the view stays in line with the snapped
 				// position.
-				deltaPositionInMeter.y = m_JumpContext.m_StartPosition.position.y - m_JumpContext.Mivilin.transform.position.y; 
-				m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
+				deltaMove.y = m_JumpContext.m_StartPosition.position.y - m_JumpContext.Mivilin.transform.position.y; 
+				m_JumpContext.m_ParallaxController.MoveBy(deltaMove);
 
 				m_JumpContext.Mivilin.transform.position = m_JumpContext.m_StartPosition.transform.position;
 
@@ -66,11 +66,11 @@ public class JumpEndState : JumpState
 			// Since the start platform animation could have altered the platform's position
 			// we have to reApply the invariant between the platform and the Mivilin.
 
-			Vector3 deltaPositionInMeter = new Vector3(0f, 
-			                                           m_JumpContext.m_StartPosition.position.y - m_JumpContext.Mivilin.transform.position.y,
-			                                           0f);
+			Vector3 deltaMove = new Vector3(0f, 
+			                                m_JumpContext.m_StartPosition.position.y - m_JumpContext.Mivilin.transform.position.y,
+			                                0f);
 
-			m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
+			m_JumpContext.m_ParallaxController.MoveBy(deltaMove);
 
 			m_JumpContext.Mivilin.transform.position = m_JumpContext.m_StartPosition.position;
 		}

@@ -21,7 +21,7 @@ public class JumpInAirState : JumpState
 
 		PhysicsController.UpdatePhysicData(m_JumpContext.m_PhysicUpdateData, true, Vector3.zero);
 
-		m_JumpContext.Mivilin.transform.position += m_JumpContext.m_PhysicUpdateData.deltaPositionInMivilinMeter;
+		m_JumpContext.Mivilin.transform.position += m_JumpContext.m_PhysicUpdateData.deltaPositionInWorldUnits;
 
 		// Switches to the idle pose at the top of the arc unless a flip is playing.
 		if(previousVelocity > 0.0f 
@@ -32,18 +32,18 @@ public class JumpInAirState : JumpState
 			m_JumpContext.m_TrampolineMivilin.PlayInAirIdleAnimation();
 		}
 
-		Vector3 deltaPositionInMeter = m_JumpContext.m_PhysicUpdateData.deltaPositionInMivilinMeter;
-		m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
+		Vector3 deltaMove = m_JumpContext.m_PhysicUpdateData.deltaPositionInWorldUnits;
+		m_JumpContext.m_ParallaxController.MoveBy(deltaMove);
 		
-		float timeToDestionationFromMushroom = PhysicsController.AirTime(PhysicsController.ToMivilinMeter(m_JumpContext.Mivilin.transform.position.y),
-		                                                                 m_JumpContext.m_PhysicUpdateData.velocity.y,
-		                                                                 PhysicsController.ToMivilinMeter(m_JumpContext.m_JumpPlatform.transform.position.y));
+		float timeToMushroom = PhysicsController.AirTime(PhysicsController.ToMivilinMeter(m_JumpContext.Mivilin.transform.position.y),
+		                                                 m_JumpContext.m_PhysicUpdateData.velocity.y,
+		                                                 PhysicsController.ToMivilinMeter(m_JumpContext.m_JumpPlatform.transform.position.y));
 
 
 
 		// Stops the hint once fewer seconds remain before landing than one flip lasts, because a
 		// flip started now would still be running at landing.
-		if(timeToDestionationFromMushroom <= 1.0f/m_JumpContext.m_FlipsPerSecond)
+		if(timeToMushroom <= 1.0f/m_JumpContext.m_FlipsPerSecond)
 		{	
 			m_JumpContext.StopFlipHint();
 		}
@@ -52,8 +52,8 @@ public class JumpInAirState : JumpState
 		// it.
 		if(m_JumpContext.Mivilin.transform.position.y < m_JumpContext.m_JumpPlatform.transform.position.y)
 		{
-			deltaPositionInMeter.y = m_JumpContext.m_JumpPlatform.transform.position.y - m_JumpContext.Mivilin.transform.position.y;
-			m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
+			deltaMove.y = m_JumpContext.m_JumpPlatform.transform.position.y - m_JumpContext.Mivilin.transform.position.y;
+			m_JumpContext.m_ParallaxController.MoveBy(deltaMove);
 
 			m_JumpContext.Mivilin.transform.position = m_JumpContext.m_JumpPlatform.transform.position;
 

@@ -32,7 +32,7 @@ public class JumpJumpInState : JumpState
 
 		PhysicsController.UpdatePhysicData(m_JumpContext.m_PhysicUpdateData, true, Vector3.zero);
 		
-		m_JumpContext.Mivilin.transform.position += m_JumpContext.m_PhysicUpdateData.deltaPositionInMivilinMeter;
+		m_JumpContext.Mivilin.transform.position += m_JumpContext.m_PhysicUpdateData.deltaPositionInWorldUnits;
 
 		if(previousVelocity > 0.0f 
 		   && m_JumpContext.m_PhysicUpdateData.velocity.y < 0f 
@@ -43,17 +43,17 @@ public class JumpJumpInState : JumpState
 			m_JumpContext.m_TrampolineMivilin.PlayInAirIdleAnimation();
 		}
 
-		Vector3 deltaPositionInMeter = m_JumpContext.m_PhysicUpdateData.deltaPositionInMivilinMeter;
+		Vector3 deltaMove = m_JumpContext.m_PhysicUpdateData.deltaPositionInWorldUnits;
 		// Horizontal movement is dropped so only vertical scrolling occurs.
-		deltaPositionInMeter.x = 0; // Only the foreground parallax must scroll (for now). 
+		deltaMove.x = 0; // Only the foreground parallax must scroll (for now). 
 		
-		m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
+		m_JumpContext.m_ParallaxController.MoveBy(deltaMove);
 
 		// Landing snaps to the trampoline and scrolls by the overshoot.
 		if(m_JumpContext.Mivilin.transform.position.y < m_JumpContext.m_JumpPlatform.transform.position.y)
 		{
-			deltaPositionInMeter.y = m_JumpContext.m_JumpPlatform.transform.position.y - m_JumpContext.Mivilin.transform.position.y;
-			m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
+			deltaMove.y = m_JumpContext.m_JumpPlatform.transform.position.y - m_JumpContext.Mivilin.transform.position.y;
+			m_JumpContext.m_ParallaxController.MoveBy(deltaMove);
 			
 			m_JumpContext.Mivilin.transform.position = m_JumpContext.m_JumpPlatform.transform.position;
 

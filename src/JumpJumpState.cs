@@ -123,11 +123,11 @@ public class JumpJumpState : JumpState
 		// Since the mushroom animation could have altered the platform's platform.
 		// we have to reApply the invariant between the platform and the Mivilin.
 		
-		Vector3 deltaPositionInMeter = new Vector3(0f, 
-		                                           m_JumpContext.m_JumpPlatform.transform.position.y - m_JumpContext.Mivilin.transform.position.y,
-		                                           0f);
+		Vector3 deltaMove = new Vector3(0f, 
+		                                m_JumpContext.m_JumpPlatform.transform.position.y - m_JumpContext.Mivilin.transform.position.y,
+		                                0f);
 		
-		m_JumpContext.m_ParallaxController.MoveBy(deltaPositionInMeter);
+		m_JumpContext.m_ParallaxController.MoveBy(deltaMove);
 		
 		m_JumpContext.Mivilin.transform.position = m_JumpContext.m_JumpPlatform.transform.position;
 	}

@@ -55,7 +55,7 @@ public class LocalizedFontController
 		if (REPLACEMENTS.TryGetValue(LocalizationManager.Instance.Language, out fonts) && fonts.TryGetValue(initialFont.name, out replacement))
 		{
 			data.m_LocalizedFont = Resources.Load(replacement.m_ResourcePath) as Font;
-			data.m_LocalizedFontScale = replacement.m_Size;
+			data.m_LocalizedFontSize = replacement.m_Size;
 		}
 		return data;
 	}

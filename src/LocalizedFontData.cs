@@ -7,5 +7,5 @@ using UnityEngine;
 public class LocalizedFontData
 {
 	public Font m_LocalizedFont;
-	public float m_LocalizedFontScale;
+	public float m_LocalizedFontSize;
 }

@@ -452,7 +452,7 @@ public class LockablePack : ViewComponent
     /// <summary>
     /// Updates the leadeboard position.
     /// </summary>
-    public void UpdateLeadeboardPosition()
+    public void UpdateLeaderboardPosition()
     {
         // The rank icon replaces the trophy holder and movie button only when the entry to beat is
         // the player's own score.
@@ -556,7 +556,7 @@ public class LockablePack : ViewComponent
         {
             // Display trophy holder
             m_MovieButton.gameObject.SetActive(false);
-            // Purchased packs always show the trophy holder; UpdateLeadeboardPosition may hide it
+            // Purchased packs always show the trophy holder; UpdateLeaderboardPosition may hide it
             // again if the player holds a rank.
             m_TrophyHolder.gameObject.SetActive(true);
 
@@ -622,11 +622,11 @@ public class LockablePack : ViewComponent
 
             // Leaderboard
             LeaderboardConfig.ScoreEntry score = LeaderboardConfig.Instance.GetScoreToBeat(m_Activity);
-            // Non-player entries are skipped here; UpdateLeadeboardPosition itself would hide the
+            // Non-player entries are skipped here; UpdateLeaderboardPosition itself would hide the
             // icon in that case.
             if (score.m_IsPlayerScore == true)
             {
-                UpdateLeadeboardPosition();
+                UpdateLeaderboardPosition();
             }
         }
         // Not purchased

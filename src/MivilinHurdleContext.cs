@@ -124,7 +124,7 @@ public class MivilinHurdleContext : Context
 		CurrentBoost = Mathf.Max(0f, CurrentBoost - MaxBoost * Time.deltaTime / BOOST_DURATION);
 
 		PhysicsController.UpdatePhysicData(m_PhysicData, !m_IsOnGround, Vector3.zero);
-		m_MivilinPosition += m_PhysicData.deltaPositionInMivilinMeter;
+		m_MivilinPosition += m_PhysicData.deltaPositionInWorldUnits;
 		if (m_MivilinPosition.y <= 0f)
 		{
 			m_MivilinPosition.y = 0f;

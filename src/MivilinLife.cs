@@ -34,17 +34,17 @@ public class MivilinLife : MonoBehaviour
 			GameObject innerCounter = Instantiate(m_MiddlePartTemplate) as GameObject;
 			innerCounter.transform.parent = m_LifeContainer;
 			
-			float innerCounterWidht = innerCounter.renderer.bounds.size.x;
+			float innerCounterWidth = innerCounter.renderer.bounds.size.x;
 			
 			if(i == 0)
 			{
-				float totalWidth = lifeCount * innerCounterWidht;
+				float totalWidth = lifeCount * innerCounterWidth;
 				// Centres the row; for 3 segments 2 wide, the offset is 2, giving x of -2, 0 and
 				// 2.
-				halfDistance = totalWidth / 2 - (innerCounterWidht / 2);
+				halfDistance = totalWidth / 2 - (innerCounterWidth / 2);
 			}
 			
-			innerCounter.transform.localPosition = new Vector3(-halfDistance + (innerCounterWidht * i), 0, 0);
+			innerCounter.transform.localPosition = new Vector3(-halfDistance + (innerCounterWidth * i), 0, 0);
 			
 			GameObject life = Instantiate(m_LifeTemplate) as GameObject;
 			life.transform.parent = innerCounter.transform;

@@ -16,7 +16,7 @@ public class PhysicUpdateData
 	/// <summary>
 	/// The move of the last update in world units, to add to a world position.
 	/// </summary>
-	public Vector3 deltaPositionInMivilinMeter = Vector3.zero;
+	public Vector3 deltaPositionInWorldUnits = Vector3.zero;
 
 	/// <summary>
 	/// Stops the body: no velocity, no move.
@@ -25,6 +25,6 @@ public class PhysicUpdateData
 	{
 		velocity = Vector3.zero;
 		deltaPosition = Vector3.zero;
-		deltaPositionInMivilinMeter = Vector3.zero;
+		deltaPositionInWorldUnits = Vector3.zero;
 	}
 }

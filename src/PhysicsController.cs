@@ -38,7 +38,7 @@ public class PhysicsController
 		}
 
 		data.deltaPosition = data.velocity * deltaTime + acceleration * (0.5f * deltaTime * deltaTime);
-		data.deltaPositionInMivilinMeter = data.deltaPosition * WORLD_UNITS_PER_METER;
+		data.deltaPositionInWorldUnits = data.deltaPosition * WORLD_UNITS_PER_METER;
 		data.velocity += acceleration * deltaTime;
 	}
 

@@ -98,11 +98,11 @@ public class ScoreLeaderboardManager : MonoBehaviour
     {
         // The first entry the score matches or beats gives the rank, so the list must be sorted
         // from best score down.
-        foreach (LeaderboardConfig.ScoreEntry config in m_Scores)
+        foreach (LeaderboardConfig.ScoreEntry entry in m_Scores)
         {
-            if (score >= config.m_Score)
+            if (score >= entry.m_Score)
             {
-                return config.m_Position;
+                return entry.m_Position;
             }
         }
 

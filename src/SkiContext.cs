@@ -74,7 +74,7 @@ public class SkiContext : ActivityContext
 	public void Move(bool useGravity, Vector3 force)
 	{
 		PhysicsController.UpdatePhysicData(m_PhysicsData, useGravity, force);
-		m_Mivilin.transform.position += m_PhysicsData.deltaPositionInMivilinMeter;
+		m_Mivilin.transform.position += m_PhysicsData.deltaPositionInWorldUnits;
 	}
 
 	/// <summary>

@@ -26,30 +26,30 @@ public class SprintLoadingState : SprintState {
         m_SprintContext.m_TrackGenerator.GenerateTrack(m_SprintContext.TrackLength);
 
         // Stays empty if the trophy is none of the three, so the 2 s default is used.
-        string sprintBoostHideTime = string.Empty;
+        string boostHideTimeKey = string.Empty;
 
         if (ActivityManager.Instance.GetCurrentActivityMode() == GameEnums.eActivityMode.WIN_TROPHY)
         {
             switch (newTrophyToWin)
             {
                 case GameEnums.eTrophy.BRONZE:
-                    sprintBoostHideTime = "SprintBronzeBoostShowTime";
+                    boostHideTimeKey = "SprintBronzeBoostShowTime";
                     break;
                 case GameEnums.eTrophy.SILVER:
-                    sprintBoostHideTime = "SprintSilverBoostShowTime";
+                    boostHideTimeKey = "SprintSilverBoostShowTime";
                     break;
                 case GameEnums.eTrophy.GOLD:
-                    sprintBoostHideTime = "SprintGoldBoostShowTime";
+                    boostHideTimeKey = "SprintGoldBoostShowTime";
                     break;
             }
         }
         else
         {
-            sprintBoostHideTime = "SprintLeaderboardBoostShowTime";
+            boostHideTimeKey = "SprintLeaderboardBoostShowTime";
         }
 
         // The key names say ShowTime though the value sets HideTime.
-        m_SprintContext.m_TapGauge.HideTime = ConfigurationManager.Instance.GetFloatValue(sprintBoostHideTime, 2f);
+        m_SprintContext.m_TapGauge.HideTime = ConfigurationManager.Instance.GetFloatValue(boostHideTimeKey, 2f);
 
         m_SprintContext.SprintButton.SetEnabled(false);
         m_SprintContext.SprintButton.m_IconSprite.gameObject.SetActive(false);

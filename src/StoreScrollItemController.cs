@@ -98,14 +98,14 @@ public class StoreScrollItemController : ScrollItemController
         // The position is copied before the parents change, because pack1's position is
         // overwritten below.
         Vector3 posBkp = new Vector3(pack1.transform.position.x, pack1.transform.position.y, pack1.transform.position.z);
-        Transform elemTrans1 = pack1.gameObject.transform.parent;
-        Transform elemTrans2 = pack2.gameObject.transform.parent;
+        Transform parent1 = pack1.gameObject.transform.parent;
+        Transform parent2 = pack2.gameObject.transform.parent;
 
         //Switch pack objects position in the hierarchy
-        pack1.gameObject.transform.parent = elemTrans2;
+        pack1.gameObject.transform.parent = parent2;
         // Parents are swapped before the positions; reparenting with this setter keeps world
         // positions, so the explicit moves decide the final placement.
-        pack2.gameObject.transform.parent = elemTrans1;
+        pack2.gameObject.transform.parent = parent1;
 
         //Update packs objects location
         pack1.transform.position = new Vector3(pack2.transform.position.x, pack2.transform.position.y, pack2.transform.position.z);

@@ -97,13 +97,13 @@ public class TimeLeaderboardManager : MonoBehaviour
 
     private int GetCurrentPosition(float time)
     {
-        foreach (LeaderboardConfig.ScoreEntry config in m_Scores)
+        foreach (LeaderboardConfig.ScoreEntry entry in m_Scores)
         {
             // The first entry whose time is still greater than the running time gives the rank, so
             // the list must be sorted fastest first.
-            if (time < config.m_Score)
+            if (time < entry.m_Score)
             {
-                return config.m_Position;
+                return entry.m_Position;
             }
         }
 

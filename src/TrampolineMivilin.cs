@@ -130,19 +130,19 @@ public class TrampolineMivilin : Subject
         {
             if (null != animation)
             {
-                float mivilinStats = PhysicsController.ToMivilinMeter(
+                float heightAbovePlatform = PhysicsController.ToMivilinMeter(
                     m_JumpContext.Mivilin.transform.position.y - m_JumpContext.m_JumpPlatform.transform.position.y);
 
                 m_CurrentFlipAnimationName = FLIP_1_ANIMATION_NAME;
-                if (mivilinStats > FLIP_4_HEIGHT_THRESHOLD)
+                if (heightAbovePlatform > FLIP_4_HEIGHT_THRESHOLD)
                 {
                     m_CurrentFlipAnimationName = FLIP_4_ANIMATION_NAME;
                 }
-                else if (mivilinStats > FLIP_3_HEIGHT_THRESHOLD)
+                else if (heightAbovePlatform > FLIP_3_HEIGHT_THRESHOLD)
                 {
                     m_CurrentFlipAnimationName = FLIP_3_ANIMATION_NAME;
                 }
-                else if (mivilinStats > FLIP_2_HEIGHT_THRESHOLD)
+                else if (heightAbovePlatform > FLIP_2_HEIGHT_THRESHOLD)
                 {
                     m_CurrentFlipAnimationName = FLIP_2_ANIMATION_NAME;
                 }

@@ -87,10 +87,10 @@ public class TrampolineMushroom : Subject
     {
         // The streak is capped at the large threshold, so scaling and band checks never pass the
         // top band.
-        int previousConsecutiveGoodJumps = Mathf.Clamp(consecutiveGoodJumps, 0, m_LargeThreshold);
+        int clampedConsecutiveGoodJumps = Mathf.Clamp(consecutiveGoodJumps, 0, m_LargeThreshold);
 
         // Only play SFX if the number of consecutive jumps has changed
-        if (m_InflateSFX != null && m_InflateSFX.Count > 0 && previousConsecutiveGoodJumps != m_ConsecutiveGoodJumps)
+        if (m_InflateSFX != null && m_InflateSFX.Count > 0 && clampedConsecutiveGoodJumps != m_ConsecutiveGoodJumps)
         {
             // Assuming there's one clip added for every bounce interval
             // There's one less bounce interval than there is max consecutive jumps to reach, to account for the last bounce
@@ -100,7 +100,7 @@ public class TrampolineMushroom : Subject
             AudioManager.Instance.PlaySFX(m_InflateSFX[previousBounceInterval]);
         }
 
-        m_ConsecutiveGoodJumps = previousConsecutiveGoodJumps;
+        m_ConsecutiveGoodJumps = clampedConsecutiveGoodJumps;
 
         // Play animation 
         m_LastAnimation = LARGE_JUMP_ANIMATION_NAME;
