@@ -45,14 +45,14 @@ public static class BasketballScene
 		GameScene.Open(GameEnums.eActivity.BASKETBALL, () => scene = Build(), GameEnums.eCharacter.BRAINY_MIVILIN);
 		foreach (string swipe in swipes)
 		{
-			float[] p = Array.ConvertAll(swipe.Split(','), s => float.Parse(s, CultureInfo.InvariantCulture));
+			float[] coords = Array.ConvertAll(swipe.Split(','), s => float.Parse(s, CultureInfo.InvariantCulture));
 			if (!Host.RunUntil(() => scene != null && scene.m_Activity.CurrentState != null && scene.m_Activity.CurrentState.StateId == eBasketballStateId.INPUT_STATE, 60f))
 			{
 				break;
 			}
-			Debug.Log("swipe: (" + p[0] + "," + p[1] + ") to (" + p[2] + "," + p[3] + "), score " + ActivityManager.Instance.CurrentScore);
-			Touch(TouchPhase.Began, p[0], p[1]);
-			Touch(TouchPhase.Ended, p[2], p[3]);
+			Debug.Log("swipe: (" + coords[0] + "," + coords[1] + ") to (" + coords[2] + "," + coords[3] + "), score " + ActivityManager.Instance.CurrentScore);
+			Touch(TouchPhase.Began, coords[0], coords[1]);
+			Touch(TouchPhase.Ended, coords[2], coords[3]);
 			Input.SetTouches();
 		}
 		Host.RunUntil(() => GameScene.s_Result != null, 60f);

@@ -28,17 +28,17 @@ public static class ComponentsScene
 
 	public static void Run(string[] args)
 	{
-		int[] n = { 3, 4, 4, 2 };
-		for (int i = 0; i < args.Length && i < n.Length; i++)
+		int[] counts = { 3, 4, 4, 2 };
+		for (int i = 0; i < args.Length && i < counts.Length; i++)
 		{
-			n[i] = int.Parse(args[i], CultureInfo.InvariantCulture);
+			counts[i] = int.Parse(args[i], CultureInfo.InvariantCulture);
 		}
 		GameScene.StartWorld(GameScene.SAVE_PATH);
 
 		MivilinLife lives = Lives();
-		lives.InitLife(n[0]);
-		Debug.Log("lives " + n[0] + ": " + Bar(lives));
-		for (int i = 1; i <= n[1]; i++)
+		lives.InitLife(counts[0]);
+		Debug.Log("lives " + counts[0] + ": " + Bar(lives));
+		for (int i = 1; i <= counts[1]; i++)
 		{
 			bool dead = lives.IsDead;
 			lives.RemoveLife();
@@ -46,10 +46,10 @@ public static class ComponentsScene
 			Debug.Log("remove life " + i + ": " + Bar(lives) + (dead ? " (already dead: nothing changes)" : lives.IsDead ? " (dead)" : ""));
 		}
 
-		UICounter counter = Counter(n[0]);
+		UICounter counter = Counter(counts[0]);
 		List<GameObject> items = (List<GameObject>)Host.Get(counter, "m_UIItems");
 		counter.InitItems();
-		for (int i = 1; i <= n[2]; i++)
+		for (int i = 1; i <= counts[2]; i++)
 		{
 			counter.RemoveItem();
 			Debug.Log("remove item " + i + ": " + string.Join(" ", items.ConvertAll(item => item.name + (item.activeSelf ? " on" : " off"))));
@@ -86,7 +86,7 @@ public static class ComponentsScene
 		bonus.IsStarted = false;
 		Watch("leaves, stopped", last, 1f);
 		PauseManager.Instance.IsPaused = true;
-		for (int i = 0; i < n[3] && leaves.Count > 0; i++)
+		for (int i = 0; i < counts[3] && leaves.Count > 0; i++)
 		{
 			BonusLeaf leaf = leaves.Find(l => l.m_BoostLevel > 0f == (i % 2 == 0)) ?? leaves[0];
 			Debug.Log("tap " + Leaf(leaf, true));

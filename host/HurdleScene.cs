@@ -37,19 +37,19 @@ public static class HurdleScene
 	/// <summary>
 	/// Puts the obstacles, hint arrows and swipe detector in the race's scene, before it is woken.
 	/// </summary>
-	public static void AddHurdles(SprintScene s)
+	public static void AddHurdles(SprintScene scene)
 	{
-		s.m_Track.m_HurdlePrefabs.Add(Obstacle("JumpHurdle", Hurdle.eHurdleType.JUMP, new Vector3(0f, 25f, 0f), new Vector3(20f, 50f, 1f)));
-		s.m_Track.m_HurdlePrefabs.Add(Obstacle("SlideHurdle", Hurdle.eHurdleType.SLIDE, new Vector3(0f, 125f, 0f), new Vector3(20f, 150f, 1f)));
-		s.m_Track.m_MivilinHurdleContext = s.m_Runner;
+		scene.m_Track.m_HurdlePrefabs.Add(Obstacle("JumpHurdle", Hurdle.eHurdleType.JUMP, new Vector3(0f, 25f, 0f), new Vector3(20f, 50f, 1f)));
+		scene.m_Track.m_HurdlePrefabs.Add(Obstacle("SlideHurdle", Hurdle.eHurdleType.SLIDE, new Vector3(0f, 125f, 0f), new Vector3(20f, 150f, 1f)));
+		scene.m_Track.m_MivilinHurdleContext = scene.m_Runner;
 
-		ArrowHints hints = Host.Make("ArrowHints", s.m_Game.m_UI.transform).AddComponent<ArrowHints>();
+		ArrowHints hints = Host.Make("ArrowHints", scene.m_Game.m_UI.transform).AddComponent<ArrowHints>();
 		hints.m_UpArrow = Arrow("UpArrow", hints.transform);
 		hints.m_DownArrow = Arrow("DownArrow", hints.transform);
-		s.m_Track.m_ArrowHints = hints;
+		scene.m_Track.m_ArrowHints = hints;
 		hints.gameObject.AddComponent<HintPrinter>().m_Hints = hints;
 
-		Host.Make("SwipeDetector", s.m_Sprint.transform).AddComponent<HurdleSwipeDetector>().m_MivilinHurdleContext = s.m_Runner;
+		Host.Make("SwipeDetector", scene.m_Sprint.transform).AddComponent<HurdleSwipeDetector>().m_MivilinHurdleContext = scene.m_Runner;
 	}
 
 	private static Hurdle Obstacle(string name, Hurdle.eHurdleType type, Vector3 center, Vector3 size)

@@ -47,20 +47,20 @@ public static class JumpScene
 		List<string> log = new List<string>();
 		Action<string> print = line => { log.Add(line); Debug.Log(line); };
 		string was = null;
-		int inAir = 0, next = 0;
+		int jumpNumber = 0, next = 0;
 		float air = 0f, score = 0f;
 		bool down = false;
 		for (float t = 0f; t < 90f && GameScene.s_Result == null; t += Host.FRAME)
 		{
 			string id = jump.CurrentState == null ? null : jump.CurrentState.StateId;
-			string[] times = inAir > 0 && inAir <= taps.Length && taps[inAir - 1] != "-" ? taps[inAir - 1].Split(',') : new string[0];
+			string[] times = jumpNumber > 0 && jumpNumber <= taps.Length && taps[jumpNumber - 1] != "-" ? taps[jumpNumber - 1].Split(',') : new string[0];
 			Input.SetTouches();
 			if (down || id == eJumpStateId.IN_AIR_STATE && next < times.Length && air >= float.Parse(times[next], CultureInfo.InvariantCulture))
 			{
 				Input.SetTouches(new Touch { fingerId = 1, position = GameScene.ScreenOf(jump.m_FlipButton.transform), phase = down ? TouchPhase.Ended : TouchPhase.Began });
 				if (!down)
 				{
-					print("tap: jump " + inAir + " at " + air.ToString("0.00", CultureInfo.InvariantCulture) + " s in the air");
+					print("tap: jump " + jumpNumber + " at " + air.ToString("0.00", CultureInfo.InvariantCulture) + " s in the air");
 					next++;
 				}
 				down = !down;
@@ -70,13 +70,13 @@ public static class JumpScene
 			id = jump.CurrentState == null ? null : jump.CurrentState.StateId;
 			if (id != was && id == eJumpStateId.IN_AIR_STATE)
 			{
-				inAir++;
+				jumpNumber++;
 				next = 0;
 				air = 0f;
 			}
-			else if (id != was && id == eJumpStateId.JUMP_STATE && inAir > 0)
+			else if (id != was && id == eJumpStateId.JUMP_STATE && jumpNumber > 0)
 			{
-				print("landing: jump " + inAir + (jump.m_ConsecutiveSuccessfulJumps == 0 ? " bad (still flipping)" : " good") + ", flips " + jump.m_NumFlipsLastJump + ", streak " + jump.m_ConsecutiveSuccessfulJumps);
+				print("landing: jump " + jumpNumber + (jump.m_ConsecutiveSuccessfulJumps == 0 ? " bad (still flipping)" : " good") + ", flips " + jump.m_NumFlipsLastJump + ", streak " + jump.m_ConsecutiveSuccessfulJumps);
 			}
 			else if (id != was && id == eJumpStateId.END_STATE && jump.m_GameTimer.IsDone)
 			{

@@ -42,11 +42,11 @@ public class SprintScene
 				}
 				else if (parts[0] == "up" || parts[0] == "down")
 				{
-					player.m_Swipes.Add(new KeyValuePair<float, bool>(F(parts[1]), parts[0] == "up"));
+					player.m_Swipes.Add(new KeyValuePair<float, bool>(ParseFloat(parts[1]), parts[0] == "up"));
 				}
 				else
 				{
-					player.m_Rates.Add(new KeyValuePair<float, float>(F(parts[0]), F(parts[1])));
+					player.m_Rates.Add(new KeyValuePair<float, float>(ParseFloat(parts[0]), ParseFloat(parts[1])));
 				}
 			}
 			return player;
@@ -80,9 +80,9 @@ public class SprintScene
 		}
 	}
 
-	private static float F(string s)
+	private static float ParseFloat(string text)
 	{
-		return float.Parse(s, CultureInfo.InvariantCulture);
+		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>
@@ -120,42 +120,42 @@ public class SprintScene
 	/// </summary>
 	public static SprintScene Build(GameEnums.eActivity activity)
 	{
-		SprintScene s = new SprintScene();
-		s.m_Game = GameScene.Build<HurdleGameView, HurdlePlayState, SprintContext>(activity);
-		s.m_Sprint = (SprintContext)s.m_Game.m_Activity;
-		Transform ui = s.m_Game.m_UI.transform;
+		SprintScene scene = new SprintScene();
+		scene.m_Game = GameScene.Build<HurdleGameView, HurdlePlayState, SprintContext>(activity);
+		scene.m_Sprint = (SprintContext)scene.m_Game.m_Activity;
+		Transform ui = scene.m_Game.m_UI.transform;
 
 		Transform left = Host.Make("LeftButtonAnchor", ui).transform;
 		left.localPosition = new Vector3(-3f, -3f, 0f);
 		Transform right = Host.Make("RightButtonAnchor", ui).transform;
 		right.localPosition = new Vector3(3f, -3f, 0f);
-		s.m_SprintButton = Button("SprintButton", ui);
-		s.m_SprintButton.m_IconSprite = Host.Make("Icon", s.m_SprintButton.transform).AddComponent<BudgeSprite>();
-		s.m_BoostButton = Button("BoostButton", ui);
-		Host.Set(s.m_Sprint, "m_SprintButton", s.m_SprintButton.gameObject);
-		Host.Set(s.m_Sprint, "m_BoostButton", s.m_BoostButton.gameObject);
-		Host.Set(s.m_Sprint, "m_LeftButtonAnchor", left);
-		Host.Set(s.m_Sprint, "m_RightButtonAnchor", right);
-		s.m_Game.AddTimeDisplays(out s.m_Sprint.m_TimeTrophyManager, out s.m_Sprint.m_TimeLeaderboardManager);
+		scene.m_SprintButton = Button("SprintButton", ui);
+		scene.m_SprintButton.m_IconSprite = Host.Make("Icon", scene.m_SprintButton.transform).AddComponent<BudgeSprite>();
+		scene.m_BoostButton = Button("BoostButton", ui);
+		Host.Set(scene.m_Sprint, "m_SprintButton", scene.m_SprintButton.gameObject);
+		Host.Set(scene.m_Sprint, "m_BoostButton", scene.m_BoostButton.gameObject);
+		Host.Set(scene.m_Sprint, "m_LeftButtonAnchor", left);
+		Host.Set(scene.m_Sprint, "m_RightButtonAnchor", right);
+		scene.m_Game.AddTimeDisplays(out scene.m_Sprint.m_TimeTrophyManager, out scene.m_Sprint.m_TimeLeaderboardManager);
 
 		TapGauge gauge = Host.Make("TapGauge", ui).AddComponent<TapGauge>();
-		Host.Set(gauge, "m_BoostButton", s.m_BoostButton.gameObject);
-		s.m_BoostButton.RegisterObserver(gauge);
-		s.m_Sprint.m_TapGauge = gauge;
+		Host.Set(gauge, "m_BoostButton", scene.m_BoostButton.gameObject);
+		scene.m_BoostButton.RegisterObserver(gauge);
+		scene.m_Sprint.m_TapGauge = gauge;
 
 		// The track layer keeps the runner at its place on the screen; the background follows at a third.
-		GameObject track = Host.Make("Track", s.m_Sprint.transform);
+		GameObject track = Host.Make("Track", scene.m_Sprint.transform);
 		track.transform.localPosition = new Vector3(-300f, -200f, 0f);
-		Transform background = Host.Make("Background", s.m_Sprint.transform).transform;
-		s.m_Sprint.m_ParallaxController.m_Layers.AddRange(new[] { track.transform, background });
-		s.m_Sprint.m_ParallaxController.m_LayerRatios.AddRange(new[] { -1f, -0.3f });
-		s.m_Track = track.AddComponent<TrackGenerator>();
-		s.m_Track.m_FinishLine = Host.Make("FinishLine", track.transform).transform;
-		s.m_Sprint.m_TrackGenerator = s.m_Track;
+		Transform background = Host.Make("Background", scene.m_Sprint.transform).transform;
+		scene.m_Sprint.m_ParallaxController.m_Layers.AddRange(new[] { track.transform, background });
+		scene.m_Sprint.m_ParallaxController.m_LayerRatios.AddRange(new[] { -1f, -0.3f });
+		scene.m_Track = track.AddComponent<TrackGenerator>();
+		scene.m_Track.m_FinishLine = Host.Make("FinishLine", track.transform).transform;
+		scene.m_Sprint.m_TrackGenerator = scene.m_Track;
 
-		s.BuildRunner(track.transform);
-		s.BuildStates();
-		return s;
+		scene.BuildRunner(track.transform);
+		scene.BuildStates();
+		return scene;
 	}
 
 	private void BuildRunner(Transform track)

@@ -77,7 +77,7 @@ public class DataTests
 		{
 			PhysicsController.UpdatePhysicData(data, true, Vector3.zero);
 			height += data.deltaPosition.y;
-			Assert.Equal(data.deltaPosition.y * 100f, data.deltaPositionInMivilinMeter.y, 3);
+			Assert.Equal(data.deltaPosition.y * 100f, data.deltaPositionInWorldUnits.y, 3);
 		}
 		Assert.Equal(3f, height, 2);
 	}

@@ -29,11 +29,11 @@ public class HurdleTests
 	{
 		Recorder recorder = null;
 		// Obstacles: jump at 10 m, slide at 20 m, jump at 30 m; the player swipes for the first two only.
-		SprintScene.Play(GameEnums.eActivity.HURDLE, SprintScene.Player.Parse(new[] { "6:60", "up@8", "down@18.5" }), s =>
+		SprintScene.Play(GameEnums.eActivity.HURDLE, SprintScene.Player.Parse(new[] { "6:60", "up@8", "down@18.5" }), scene =>
 		{
-			HurdleScene.AddHurdles(s);
-			recorder = s.m_Sprint.gameObject.AddComponent<Recorder>();
-			recorder.m_Runner = s.m_Runner;
+			HurdleScene.AddHurdles(scene);
+			recorder = scene.m_Sprint.gameObject.AddComponent<Recorder>();
+			recorder.m_Runner = scene.m_Runner;
 		}, Path.GetTempFileName());
 
 		Assert.Equal(new[] { "JUMP_STATE@1", "SLIDE_STATE@2", "JUMPPENALTY_STATE@3" }, recorder.m_Moves);

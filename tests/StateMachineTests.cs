@@ -20,7 +20,7 @@ public class StateMachineTests
 	}
 
 	[Fact]
-	public void EveryFirstCommitIdMapsToItsNameAndBack()
+	public void EveryListedStateIdMapsToItsNameAndBack()
 	{
 		foreach (System.Type type in new[] { typeof(eArcheryStateId), typeof(eGameFlowStateId), typeof(eJumpStateId), typeof(eSkiStateId), typeof(eHurdleStateId), typeof(eMivilinHurdleStateId) })
 		{
