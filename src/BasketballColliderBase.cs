@@ -28,7 +28,7 @@ public class BasketballColliderBase : Subject
 	const float POSITION_TO_PAN_SCALE = 200.0f; // Range of panning output.
 	
 	public eColliderType m_ColliderType = eColliderType.FLOOR;
-	[SerializeField] List<AudioClip> m_BallSounds = null; // Must be a list to comply with the AudioCuboid class.
+	[SerializeField] List<AudioClip> m_BallSounds = null; // Must be a list to comply with AudioManager.PlaySFX.
 	
 	//---------------------------------------
 	// Called When the collider hits the ball.

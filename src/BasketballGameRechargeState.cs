@@ -105,7 +105,7 @@ public class BasketballGameRechargeState : BasketballState
 		iTween.RotateTo(m_BasketballContext.m_CurrentBall.gameObject, hashTable);
 		
 		// Remove the ball from the rack a little bit later than it has been moved,
-		// because GameContext's notification relies on our rack.
+		// because BasketballContext's notification relies on our rack.
 		m_BasketballContext.m_RackOfBalls.RemoveAt(0);
 	}
 	

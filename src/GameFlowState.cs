@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Class acting as a container for a minigame activity states (DormeRenSM_StateMachine)
+/// A state of the game flow, held by its state machine, the GameFlowContext.
 /// </summary>
 public class GameFlowState : State
 {

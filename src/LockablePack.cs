@@ -466,8 +466,7 @@ public class LockablePack : ViewComponent
 
             m_LeaderboardIcon.SetPosition(score.m_Position);
 
-            // Right after returning with a new rank for this activity, the number is hidden,
-            // presumably so it can be revealed separately.
+            // Right after returning with a new rank for this activity, the number is hidden.
             if (m_Parameters != null && m_Parameters.ContainsKey(GameConfig.StateData.FIELD_NEW_LEADERBOARD_POSITION) && ActivityManager.Instance.CurrentActivity == m_Activity)
             {
                 m_LeaderboardIcon.m_PositionContainer.SetActive(false);

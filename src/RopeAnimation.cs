@@ -28,9 +28,7 @@ public class RopeAnimation : MonoBehaviour {
 
     public void MoveBy(float delta) {
         // 400 px of travel reaches full tilt; e.g. 100 px adds 1.75 degrees.
-        float newAngle = delta / HOW_FAR_TO_REACH_FULL_AMPLITUDE;
-
-        m_CurrentEulerAngle += newAngle * MAX_SWING_AMPLITUDE;
+        m_CurrentEulerAngle += delta / HOW_FAR_TO_REACH_FULL_AMPLITUDE * MAX_SWING_AMPLITUDE;
 
         m_CurrentEulerAngle = Mathf.Clamp(m_CurrentEulerAngle, -MAX_SWING_AMPLITUDE, MAX_SWING_AMPLITUDE);
 

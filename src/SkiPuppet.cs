@@ -23,7 +23,7 @@ public class SkiPuppet : Subject
     private System.Collections.Generic.List<AudioClip> m_RandomAcceleratePushSFX;
 
 	/// <summary>
-	/// Grows by 1.1x per accelerate tap up to 2; never reset in the shown code, so it persists
+	/// Grows by 1.1x per accelerate tap up to 2; never reset, so it persists
 	/// across runs of this puppet.
 	/// </summary>
 	private float m_AccelerationAnimationSpeedMultiplier = 1f;
@@ -132,8 +132,7 @@ public class SkiPuppet : Subject
 	}
 
 	/// <summary>
-	/// Forwards the normalized velocity to observers; invoked by name, presumably as an animation
-	/// event.
+	/// Forwards the normalized velocity to observers; invoked by name as an animation event.
 	/// </summary>
 	private void OnAddVelocity(float normalizedAmount)
 	{
@@ -141,7 +140,7 @@ public class SkiPuppet : Subject
 	}
 
     /// <summary>
-    /// Invoked by name, presumably from an animation event; picks one of the push clips.
+    /// Invoked by name from an animation event; picks one of the push clips.
     /// </summary>
     private void OnPlayPushSFX()
     {

@@ -48,7 +48,7 @@ public class TrampolineMushroom : Subject
 
     // Parameters of mushroom's size :
     // The step of increment (60 / 3 = 20 points)
-    // The max increment size (should be the same as the _MaxBonusSteps ( 60 per defaut ))
+    // The max increment size (the maxBonusSteps given to Init)
     // The different thresholds
     private int m_DeltaStep = 0;
     private int m_SmallThreshold = 0;

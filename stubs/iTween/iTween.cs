@@ -170,7 +170,6 @@ public class iTween : MonoBehaviour
 
 	private static float ShortAngle(float degrees)
 	{
-		degrees = Mathf.Repeat(degrees + 180f, 360f) - 180f;
-		return degrees;
+		return Mathf.Repeat(degrees + 180f, 360f) - 180f;
 	}
 }
