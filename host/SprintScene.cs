@@ -311,13 +311,13 @@ public class SprintScene
 					boostDown = true;
 				}
 
-				if (swipeFrame > 0 || swipe < player.m_Swipes.Count && m_Runner.m_MivilinPosition.x / PhysicsController.WORLD_UNITS_PER_METER >= player.m_Swipes[swipe].Key)
+				if (swipeFrame > 0 || swipe < player.m_Swipes.Count && PhysicsController.ToMivilinMeter(m_Runner.m_MivilinPosition.x) >= player.m_Swipes[swipe].Key)
 				{
 					Vector2 center = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
 					Vector2 end = center + new Vector2(0f, player.m_Swipes[swipe].Value ? 150f : -150f);
 					if (swipeFrame == 0)
 					{
-						Debug.Log(string.Format(CultureInfo.InvariantCulture, "player: swipe {0} at {1:0.0} m", player.m_Swipes[swipe].Value ? "up" : "down", m_Runner.m_MivilinPosition.x / PhysicsController.WORLD_UNITS_PER_METER));
+						Debug.Log(string.Format(CultureInfo.InvariantCulture, "player: swipe {0} at {1:0.0} m", player.m_Swipes[swipe].Value ? "up" : "down", PhysicsController.ToMivilinMeter(m_Runner.m_MivilinPosition.x)));
 					}
 					TouchPhase[] phases = { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended };
 					touches.Add(Finger(3, swipeFrame == 0 ? center : end, phases[swipeFrame]));

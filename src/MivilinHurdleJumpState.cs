@@ -56,7 +56,7 @@ public class MivilinHurdleJumpState : MivilinHurdleState
 		{
 			// Position is divided by 100 to convert local units into the physics scale before
 			// predicting time to reach height zero.
-			float airTime = PhysicsController.AirTime(m_MivilinHurdleContext.m_MivilinContainer.transform.localPosition.y / PhysicsController.WORLD_UNITS_PER_METER, m_MivilinHurdleContext.PhysicData.velocity.y, 0f);
+			float airTime = PhysicsController.AirTime(PhysicsController.ToMivilinMeter(m_MivilinHurdleContext.m_MivilinContainer.transform.localPosition.y), m_MivilinHurdleContext.PhysicData.velocity.y, 0f);
 			// Starts the landing clip once 0.25 s of air time remain, and only once, so the
 			// crossfade is not restarted every frame.
 			if(airTime <= JUMP_LANDING_ANIMATION_OFFSET && !m_MivilinHurdleContext.m_MivilinPuppet.animation.IsPlaying("jump_end"))
@@ -82,7 +82,7 @@ public class MivilinHurdleJumpState : MivilinHurdleState
 	
 	public void OnJumpStartCompleted()
 	{
-		float airTime = PhysicsController.AirTime(m_MivilinHurdleContext.m_MivilinContainer.transform.localPosition.y / PhysicsController.WORLD_UNITS_PER_METER, m_MivilinHurdleContext.PhysicData.velocity.y, 0f);
+		float airTime = PhysicsController.AirTime(PhysicsController.ToMivilinMeter(m_MivilinHurdleContext.m_MivilinContainer.transform.localPosition.y), m_MivilinHurdleContext.PhysicData.velocity.y, 0f);
 		// Reserves the landing window so the idle loop ends as the landing clip begins.
 		airTime -= JUMP_LANDING_ANIMATION_OFFSET;
 		
